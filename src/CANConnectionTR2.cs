@@ -585,7 +585,7 @@ namespace ZENRIVEX
         {
             // Set the receive event
             UInt32 iBuffer;
-            iBuffer = Convert.ToUInt32(MsgRxEvent.SafeWaitHandle.DangerousGetHandle().ToInt32());
+            iBuffer = (UInt32)MsgRxEvent.SafeWaitHandle.DangerousGetHandle().ToInt64();
             TPCANStatus rstatus = PCANBasic.SetValue(m_PcanHandle, TPCANParameter.PCAN_RECEIVE_EVENT, ref iBuffer, 4);
             if (rstatus != TPCANStatus.PCAN_ERROR_OK)
             {

@@ -98,7 +98,7 @@ namespace ZENRIVEX
                     // After a polling timeout, this state resends the open/ping on each tick until
                     // RxMessageHandler sees a valid reply and returns to POLLING_NET_WEIGHT.
                     device.FlushMessageBuffer();
-                    if (device.GetConnectionType() == ConnectionType.USB)
+                    if (device.GetConnectionType() == ConnectionType.SERIAL)
                     {
                         int netAddr = device.netAddress;
                         device.SendMessage(MsgIndex.OP_SERIAL_OPEN_DEVICE, netAddr, CallBackIndex.NONE, device.EstimateResponseTime(), 1 /* RETRIES */);
@@ -200,7 +200,7 @@ namespace ZENRIVEX
             }
 
             // need to show tab if display mode is off on USB Display (not applicable to a CAN device)
-            if (device.GetConnectionType() == ConnectionType.USB)
+            if (device.GetConnectionType() == ConnectionType.SERIAL)
             {
                 // Over USB, SP arrives as a string with the decimal point, so it needs its own
                 // converters. Over CAN it arrives as an int and uses a plain range check.
@@ -300,7 +300,7 @@ namespace ZENRIVEX
         {
             this.reading_params = reading_params;
             calState = CalibrationState.CHECK_CONNECTION;
-            if (device.GetConnectionType() == ConnectionType.USB)
+            if (device.GetConnectionType() == ConnectionType.SERIAL)
             {
                 int netAddr = device.netAddress;
                 device.SendMessage(MsgIndex.OP_SERIAL_OPEN_DEVICE, netAddr, CallBackIndex.NONE, device.EstimateResponseTime(), 1 /* RETRIES */);
@@ -408,7 +408,7 @@ namespace ZENRIVEX
             // GUI fields. Either changed AG entry therefore sends both values.
             if ((ddv.msgIndex == MsgIndex.AG_GET_SET_ABS_GAIN_MVV || 
                 ddv.msgIndex == MsgIndex.AG_GET_SET_ABS_GAIN_INC) &&
-                device.GetConnectionType() == ConnectionType.USB)
+                device.GetConnectionType() == ConnectionType.SERIAL)
             {
                 int agMv;
                 int agDiv;
@@ -503,7 +503,7 @@ namespace ZENRIVEX
                 {
                     case CalibrationState.CHECK_CONNECTION:
                         IsOpChecked = false;
-                        if (device.GetConnectionType() == ConnectionType.USB)
+                        if (device.GetConnectionType() == ConnectionType.SERIAL)
                             msgValue = device.ExtractMessageData(MsgIndex.OP_SERIAL_OPEN_DEVICE, msgValue);
                         else if (device.GetConnectionType() == ConnectionType.CAN)
                             msgValue = Globals.IsValidEm100Model(Convert.ToInt32(device.ExtractMessageData(MsgIndex.FPN_GET_OK, msgValue)));
@@ -529,7 +529,7 @@ namespace ZENRIVEX
                         break;
                     case CalibrationState.CHECK_CONNECTION_FOR_POLLING:
                         IsOpChecked = false;
-                        if (device.GetConnectionType() == ConnectionType.USB)
+                        if (device.GetConnectionType() == ConnectionType.SERIAL)
                             msgValue = device.ExtractMessageData(MsgIndex.OP_SERIAL_OPEN_DEVICE, msgValue);
                         else if (device.GetConnectionType() == ConnectionType.CAN)
                             msgValue = Globals.IsValidEm100Model(Convert.ToInt32(device.ExtractMessageData(MsgIndex.FPN_GET_OK, msgValue)));

@@ -744,7 +744,7 @@ namespace ZENRIVEX
                 case MsgIndex.EG_DG_IS_GRAVITY_COMP:
                     if (cdv.displayComponent is CheckBox cb)
                     {
-                        MsgIndex msgIdx = (cb.Checked ? MsgIndex.EG_ENABLE_GRAVITY_COMP : MsgIndex.DG_DISABLE_GRAVITY_COMP);
+                        MsgIndex msgIdx = (cb.Checked ? MsgIndex.EG_EXEC_ENABLE_GRAVITY_COMP : MsgIndex.DG_EXEC_DISABLE_GRAVITY_COMP);
                         device.SendMessage(msgIdx, CallBackIndex.NONE,
                                             device.EstimateResponseTime(), 1);
                     }
@@ -939,10 +939,10 @@ namespace ZENRIVEX
                                 device.FlushMessageBuffer();
                                 owner.StatusStripNeutral("Connection to device re-established");
 
-                                // For plain CAN connections the port is closed and reopened after
+                                // For CAN connections the port is closed and reopened after
                                 // a lost poll, with the logical connection state saved and put
                                 // back, because Close/Open may change it.
-                                if (device.GetConnectionType() == ConnectionType.CAN)
+                                if (device.GetConnectionType() == ConnectionType.CAN_TR2)
                                 {
                                     state = device.connectionState;
                                     device.Close();

@@ -156,6 +156,15 @@ namespace ZENRIVEX
         SDO_Tx = 0x0581,
         SDO_Rx = 0x0601,
         NMT_Error_Control = 0x0701,
+
+        // Last ID of each function range (node IDs 1 to 127), for range checks.
+        EMERGENCY_Message_End = 0x00FF,
+        TPDO1_End = 0x01FF,
+        TPDO2_End = 0x02FF,
+        TPDO3_End = 0x03FF,
+        TPDO4_End = 0x04FF,
+        SDO_Tx_End = 0x05FF,
+        NMT_Error_Control_End = 0x077F,
     }
 
     public delegate void CANopenTPDOHandlerDelegate(Peak.Can.Basic.TPCANMsg canMsg);
@@ -444,6 +453,76 @@ namespace ZENRIVEX
 
 
 #region TR2
+
+    // 29-bit CAN IDs of the TR2: reads (RTR) from 0x10000000, writes from 0x10000040, executes from 0x10000080.
+    public enum CAN_ID : uint
+    {
+        RS_GET_SERIAL_NUMBER = 0x10000000,
+        RS_GET_SERIAL_NUMBER2 = 0x10000001,
+        RS_GET_SERIAL_NUMBER3 = 0x10000002,
+        FPN_FENSAREN_PART_NUM = 0x10000003,
+        FFV_FENSAREN_FW_VERSION = 0x10000004,
+        IS_CAN_STATUS = 0x10000005,
+        CE_CAL_ENTRY_COUNTER = 0x10000006,
+        GG_GROSS_WGT = 0x10000007,
+        GN_NET_WGT = 0x10000008,
+        GT_TARE_WGT = 0x10000009,
+        GH_HOLD_WGT = 0x1000000A,
+        GS_ADC_SAMPLE = 0x1000000B,
+        ZC_ADC_SAMPLE_FOR_ZERO_CAL = 0x1000000C,
+        GC_ADC_SAMPLE_FOR_GAIN_CAL = 0x1000000D,
+        NR_NO_MOTION_RANGE = 0x1000000F,
+        NT_NO_MOTION_TIME = 0x10000010,
+        CW_CAL_WEIGHT = 0x10000011,
+        GF_GRAVITY_AT_CAL_SITE = 0x10000012,
+        GV_CURRENT_GRAVITY = 0x10000013,
+        CI_MIN_VALUE = 0x10000014,
+        CM_MAX_VALUE = 0x10000015,
+        ZR_ZERO_RANGE = 0x10000016,
+        ZI_INITIAL_ZERO_RANGE = 0x10000017,
+        NS_CAN_SPEED = 0x10000018,
+        FL_FILTER_SETTING = 0x10000019,
+        UR_UPDATE_RATE = 0x1000001A,
+        TC_TILT_SENSOR_BASELINE_XYZ = 0x1000001B,
+        TV_TILT_SENSOR_XYZ = 0x1000001C,
+        UD_USER_DATA = 0x1000001D,
+        UD_USER_DATA2 = 0x1000001E,
+        UD_USER_DATA3 = 0x1000001F,
+        UD_USER_DATA4 = 0x10000020,
+        ES_ERROR_STATUS = 0x10000021,
+        LC_MIN_CURRENT = 0x10000022,
+        EM_ENGR_MODE = 0x10000023,
+        ZT_ZERO_TRACKING = 0x10000024,
+        PW_CAL_MODE = 0x10000040,
+        NR_NO_MOTION_RANGE1 = 0x10000041,
+        NT_NO_MOTION_TIME1 = 0x10000042,
+        CW_CAL_WEIGHT1 = 0x10000043,
+        GV_CURRENT_GRAVITY1 = 0x10000044,
+        CI_MIN_VALUE1 = 0x10000045,
+        CM_MAX_VALUE1 = 0x10000046,
+        ZR_ZERO_RANGE1 = 0x10000047,
+        ZI_INITIAL_ZERO_RANGE1 = 0x10000048,
+        NS_CAN_SPEED1 = 0x10000049,
+        FL_FILTER_SETTING1 = 0x1000004A,
+        UR_UPDATE_RATE1 = 0x1000004B,
+        GF_GRAVITY_AT_CAL_SITE1 = 0x1000004C,
+        EM_ENGR_MODE1 = 0x1000004D,
+        UD_USER_DATA1 = 0x1000004E,
+        LC_MIN_CURRENT1 = 0x10000052,
+        ZT_ZERO_TRACKING1 = 0x10000053,
+        HW_DO_HOLD_WGT = 0x10000080,
+        ST_DO_SET_TARE = 0x10000081,
+        RT_DO_RESET_TARE = 0x10000082,
+        SZ_DO_SET_SYS_ZERO = 0x10000083,
+        RZ_DO_RESET_SYS_ZERO = 0x10000084,
+        EG_DO_ENABLE_GC = 0x10000085,
+        DG_DO_DISABLE_GC = 0x10000086,
+        CZ_DO_CAL_ZERO = 0x10000087,
+        CG_DO_CAL_GAIN = 0x10000088,
+        CS_DO_CAL_SAVE = 0x10000089,
+        FD_DO_DFLTS = 0x1000008A,
+        SR_DO_RESET = 0x1000008B,
+    }
 
     // These are the bitmasks for bit0 .. bit15 of the TR2, ISx-Minus status word
     internal enum TR2_IS_Status_Mask : UInt32

@@ -155,7 +155,7 @@ namespace ZENRIVEX {
 
 			// Picks the protocol from the pending_* fields, so
 			// Deduce_Pending_List_Interface_Configuration must run first.
-			if (Get_Pending_ConnectionType()==ConnectionType.ASCII) {			// Serial ASCII connection
+			if (Get_Pending_ConnectionType()==ConnectionType.SERIAL) {			// Serial ASCII connection
 
 				if (Connection.FPN_Is_TR2(devFPN)) {
 					StartTR2SerialConnectionTest(ci.portName, ci.speed);

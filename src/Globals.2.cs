@@ -23,6 +23,12 @@ namespace ZENRIVEX
 
         public const string SHORTCUT_UNUSED_TXT = "<Unused>";
 
+        public const int SERIAL_BAUD_9600 = 9600;
+        public const int SERIAL_BAUD_19200 = 19200;
+        public const int SERIAL_BAUD_38400 = 38400;
+        public const int SERIAL_BAUD_57600 = 57600;
+        public const int SERIAL_BAUD_115200 = 115200;
+
 
         /// <summary>
         /// Splits a W reply into gross weight, net weight and a two-hex-digit status. An optional

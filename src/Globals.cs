@@ -201,6 +201,7 @@ namespace ZENRIVEX
 			if (AD_changed)
 			{
 				state = DeviceAccessState.WRITING_SERIAL_OP_CMD;
+				connectedDevice.netAddress = (byte)AD_Address;
 				connectedDevice.SendMessage(MsgIndex.OP_SERIAL_OPEN_DEVICE, AD_Address, CallBackIndex.NONE, 100, 1);
 				// Cleared before the ack arrives so the WriteNextValue call from the ack falls
 				// through to the NVM store instead of reopening again.
@@ -789,7 +790,7 @@ namespace ZENRIVEX
 
 			if (GetConnectionType() == ConnectionType.SERIAL)
 			{
-				if (GetConnectionPhysical() == ConnectionPhysical.SERIALPORT)
+				if (GetConnectionPhysical() == ConnectionPhysical.P2P)
 				{
 					if (Is_Connected_To_TR2())
 					{

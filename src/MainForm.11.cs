@@ -78,7 +78,7 @@ namespace ZENRIVEX
                     {
                         // Only RS485 entries show the port name, because several devices can share
                         // one port there.
-                        if (c.GetConnectionPhysical() == ConnectionTypePhysical.RS485)
+                        if (c.GetConnectionPhysical() == ConnectionPhysical.BUS)
                         {
                             s = string.Format("#{0} = {1} SerNo {2} AD{3} on {4}",
                                 (cnt + 1).ToString(), c.deviceType, c.Get_serialNumber_as_String(), c.netAddress.ToString(), c.portName);

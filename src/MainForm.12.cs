@@ -716,7 +716,7 @@ namespace ZENRIVEX
             // routed to them.
             c.SetHandlers(EM100_ReadSettingsReceivedMessageHandler, ReadSettingsMessageTimeoutHandler);
 
-            if (c.GetConnectionType() == ConnectionType.USB)
+            if (c.GetConnectionType() == ConnectionType.SERIAL)
             {
                 Read_Device_Script_Append("CONNECTION,SERIAL");
                 int arg = c.netAddress;
@@ -777,7 +777,7 @@ namespace ZENRIVEX
                             // after "EM100-".
                             is_valid_EM100 = Globals.IsValidEm100Model((int)(c.extractedMsgData), out FPN);
                         }
-                        else if (c.GetConnectionType() == ConnectionType.USB)
+                        else if (c.GetConnectionType() == ConnectionType.SERIAL)
                         {
                             FPN = string.Format("EM100-{0}", (char)c.extractedMsgData);
                             is_valid_EM100 = Connection.FPN_Is_EM100(FPN);
@@ -806,7 +806,7 @@ namespace ZENRIVEX
                         {
                             firmware_ver = Globals.EM100_CANopen_Get_FFV_From_U32((uint)(c.extractedMsgData));
                         }
-                        else if (c.GetConnectionType() == ConnectionType.USB)
+                        else if (c.GetConnectionType() == ConnectionType.SERIAL)
                         {
                             firmware_ver = (string)c.extractedMsgData;
                         }

@@ -207,7 +207,6 @@ namespace ZENRIVEX
                 // Assumes a connection is selected in lvConnections; the CAN terminal list mirrors
                 // lvConnections one-to-one, so the same index selects the matching device.
                 int index = lvConnections.SelectedItems[0].Index;
-                lvCanTermDevices.Items[index].Selected = true;
                 current_connection = (Connection)lvConnections.Items[index].Tag;
                 can_terminal_deviceFamily = current_connection.deviceFamily;
                 if(can_terminal_deviceFamily == DeviceFamily.TR2_CATALOG)
@@ -246,6 +245,9 @@ namespace ZENRIVEX
                     current_connection.SetHandlers(canOpenTerminal.ReceivedMessageHandler, canOpenTerminal.MessageTimeoutHandler);
                     Populate_CanOpen_Manual_Id(current_connection);
                 }
+                // Selected only once the device family is known, as the selection handler creates
+                // the terminal for that family.
+                lvCanTermDevices.Items[index].Selected = true;
                 // Shortcuts are reset to unused before the registry data is read, so keys with no
                 // stored entry show as unused.
                 CAN_Shortcuts_Init();
@@ -603,7 +605,7 @@ namespace ZENRIVEX
         // Display shortcut Keys as <number>: <message> (remove [index] prefix if present)
         private void UpdateCanShortcutKeys()
         {
-            for (int i = 0; i < num_shortcut_keys; i++)
+            for (int i = 0; i < SHORTCUT_COUNT; i++)
             {
                 Tuple<Button, string, MsgIndex> tuple = canShortcuts[i];
                 // Splits off a "[index] " prefix; a name with no "] " keeps its whole text, for
@@ -633,7 +635,7 @@ namespace ZENRIVEX
 
         private void CAN_Shortcuts_Init()
         {
-            canShortcuts = new List<Tuple<Button, string, MsgIndex>>(num_shortcut_keys)
+            canShortcuts = new List<Tuple<Button, string, MsgIndex>>(SHORTCUT_COUNT)
             {
                 Tuple.Create(btnCanTermShort1, "<Unused>", MsgIndex.INVALID_MSG_INDEX),
                 Tuple.Create(btnCanTermShort2, "<Unused>", MsgIndex.INVALID_MSG_INDEX),
@@ -922,7 +924,7 @@ namespace ZENRIVEX
         // Display shortcut Keys as <number>: <shortcut>
         private void UpdateSerialShortcutKeys()
         {
-            for (int i = 0; i < num_shortcut_keys; i++)
+            for (int i = 0; i < SHORTCUT_COUNT; i++)
             {
                 Tuple<Button, string, string> tuple = serialShortcuts[i];
                 tuple.Item1.Text = $"&{i + 1}: {tuple.Item2}";
@@ -1039,7 +1041,7 @@ namespace ZENRIVEX
         }
         private void Serial_Shortcuts_Init()
         {                        
-            serialShortcuts = new List<Tuple<Button, string, string>>(num_shortcut_keys)
+            serialShortcuts = new List<Tuple<Button, string, string>>(SHORTCUT_COUNT)
             {                // Button            Text        Tag
                 Tuple.Create(btnSerialShortcut1, "<Unused>", ""),
                 Tuple.Create(btnSerialShortcut2, "<Unused>", ""),

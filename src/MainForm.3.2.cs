@@ -447,6 +447,24 @@ namespace ZENRIVEX
             }
         }
 
+        private void cbConnectionTypeTR2_SelectedIndexChanged( object sender, EventArgs e )
+        {
+            if( isLoaded )
+            {
+                if( cbConnectionTypeTR2.SelectedIndex == 1 )  // CAN
+                {
+                    btnConnect.Enabled = PCANBus.adaptor_IsAvailable;
+                    if( !PCANBus.adaptor_IsAvailable ) StatusStripFail( "Peak PCAN-USB adaptor not detected!" );
+                }
+                else // serial
+                {
+                    StatusStripClear();
+                    btnConnect.Enabled = true;
+                }
+                Populate_TR2_Connection_Controls();
+            }
+        }
+
         private void btnMoveDeviceUpList_Click( object sender, EventArgs e )
         {
             // This assumes a row is selected, since SelectedIndices[0] throws when nothing is

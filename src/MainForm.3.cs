@@ -635,7 +635,7 @@ namespace ZENRIVEX
 
         private void Display_Status_On_StatusStrip(Connection c, CnxTestResult r)
         {
-            if (r == CnxTestResult.FAILED)
+            if (r == CnxTestResult.PORT_ERROR)
             {
                 StatusStripFail(string.Format("Failed to open {0}. The port may already be in use.", c.portName));
             }
@@ -645,7 +645,7 @@ namespace ZENRIVEX
 
                 if (c.GetConnectionType() == ConnectionType.SERIAL)
                 {
-                    if (c.GetConnectionPhysical() == PhysicalConnection.Direct)
+                    if (c.GetConnectionPhysical() == ConnectionPhysical.P2P)
                     {
                         hdr = string.Format("Success: {0} connected on {1}.", c.deviceType, c.portName);
                     }

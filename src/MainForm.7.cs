@@ -165,6 +165,10 @@ namespace ZENRIVEX
             this.tabControl.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Left)
                         | AnchorStyles.Right)));
+            // Sized before its pages are added: Mono anchors a page's children to the size the
+            // page is given when it is added.
+            this.tabControl.Location = new System.Drawing.Point(4, 27);
+            this.tabControl.Size = new System.Drawing.Size(1138, 670);
             this.tabControl.Controls.Add(this.tpConnections);
             this.tabControl.Controls.Add(this.tpWeighing);
             this.tabControl.Controls.Add(this.tpSerialTerminal);
@@ -178,10 +182,8 @@ namespace ZENRIVEX
             this.tabControl.Controls.Add(this.tpRealTimeChart);
             this.tabControl.Controls.Add(this.tpCalibrationTR2);
             this.tabControl.Font = new System.Drawing.Font("Arial", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.tabControl.Location = new System.Drawing.Point(4, 27);
             this.tabControl.Name = "tabControl";
             this.tabControl.SelectedIndex = 0;
-            this.tabControl.Size = new System.Drawing.Size(1138, 670);
             this.tabControl.TabIndex = 1;
             this.tabControl.Deselecting += new System.Windows.Forms.TabControlCancelEventHandler(this.tabControl_Deselecting);
             // 

@@ -60,11 +60,9 @@ namespace ZENRIVEX
         string swFullTitle = "";
         ConnectionManager connectionManager = new ConnectionManager();
         /// <summary>
-        /// This placeholder connection holds "unknown" strings and a null ClassCan2Serial, so
-        /// current_connection itself is never null before a real connection is made. Any code that
-        /// reaches into its serial/CAN link still has to allow for that link being null.
+        /// Null until a connection is selected; every tab treats null as "no device".
         /// </summary>
-        Connection current_connection = new Connection("unknown", "unknown", "unknown", (ClassCan2Serial)null);
+        Connection current_connection = null;
         /// <summary>
         /// This starts as false, so the connections list is only written back to the registry once
         /// something sets this flag.

@@ -20,13 +20,13 @@ namespace ZENRIVEX
             ckbEM_TR2.Enabled = ckbCalMode_TR2.Checked;
             if (!ckbCalMode_TR2.Checked)
                 ckbEM_TR2.Checked = false;
-            MsgIndex msg = ckbCalMode_TR2.Checked ? MsgIndex.ENABLE_CAL_MODE : MsgIndex.DISABLE_CAL_MODE;
+            MsgIndex msg = ckbCalMode_TR2.Checked ? MsgIndex.PW_CAL_MODE_PASSWORD_632111 : MsgIndex.PW_CAL_MODE_PASSWORD_0;
             weighingScreen?.SendMessageByIndex(msg);
         }
 
         private void ckbEM_TR2_CheckedChanged(object sender, EventArgs e)
         {
-            MsgIndex msg = ckbEM_TR2.Checked ? MsgIndex.ENABLE_ENG_MODE : MsgIndex.DISABLE_ENG_MODE;
+            MsgIndex msg = ckbEM_TR2.Checked ? MsgIndex.EM_SET_ENGINEERING_MODE : MsgIndex.EM_RESET_ENGINEERING_MODE;
             weighingScreen?.SendMessageByIndex(msg);
         }
         

@@ -93,7 +93,7 @@ namespace ZENRIVEX
             {
                 using (key)
                 {
-                    if (connectionType == ConnectionType.Serial)
+                    if (connectionType == ConnectionType.SERIAL)
                     {
                         // The stored period must be a DWORD; it is clamped to the up-down range,
                         // because setting Value outside Minimum and Maximum throws.
@@ -122,7 +122,7 @@ namespace ZENRIVEX
                         ckbCanManualRTR.Checked = Convert.ToBoolean(key.GetValue(REG_KEY_TERMINAL_CAN_MANUAL_RTR, "False"));
                     }
 
-                    if (connectionType == ConnectionType.Serial)
+                    if (connectionType == ConnectionType.SERIAL)
                     {
                         // Shortcuts
                         using (RegistryKey sub_key = key.OpenSubKey(REG_SERIAL_SHORTCUTS_SUBKEY))
@@ -303,7 +303,7 @@ namespace ZENRIVEX
                                         ConnectionType conType = con.GetConnectionType();
 
                                         string interfaceString = Connection.Get_InterfaceName_By_InterfaceType(con.interfaceType);
-                                        string connectionString = conType == ConnectionType.Serial ? con.portName : con.portNum.ToString();
+                                        string connectionString = conType == ConnectionType.SERIAL ? con.portName : con.portNum.ToString();
 
                                         // This format must match what ReadRegistryConnectionsData
                                         // parses: 7 fields, with the port name for serial and the
@@ -361,7 +361,7 @@ namespace ZENRIVEX
                 try
                 {
                     // Different values depending on serial or CAN
-                    if (connectionType == ConnectionType.Serial)
+                    if (connectionType == ConnectionType.SERIAL)
                     {
                         key.SetValue(REG_KEY_TERMINAL_MSG_PERIOD, (int)udTerminalMsgPeriod.Value);
                         key.SetValue(REG_KEY_TERMINAL_CLEAR_CMD_BOX, cbClearSend.Checked);
@@ -411,7 +411,7 @@ namespace ZENRIVEX
                 try
                 {
                     // Different values depending on serial or CAN
-                    if(connectionType == ConnectionType.Serial)
+                    if(connectionType == ConnectionType.SERIAL)
                     {
                         key.DeleteSubKeyTree(REG_SERIAL_SHORTCUTS_SUBKEY, false);
                         RegistryKey key2 = key.CreateSubKey(REG_SERIAL_SHORTCUTS_SUBKEY);

@@ -501,7 +501,7 @@ namespace ZENRIVEX
             // Get the handle to the PCAN unit where to attach the event that will be set when 
             // there is a message to read from the CAN
             //
-            uint iBuffer = Convert.ToUInt32(MsgRxEvent.SafeWaitHandle.DangerousGetHandle().ToInt32());
+            uint iBuffer = (UInt32)MsgRxEvent.SafeWaitHandle.DangerousGetHandle().ToInt64();
             TPCANStatus stsResult = PCANBasic.SetValue(m_PcanHandle, TPCANParameter.PCAN_RECEIVE_EVENT, ref iBuffer, 4);
 
 

@@ -21,8 +21,8 @@ namespace ZENRIVEX
             LightningChartUltimate.SetDeploymentKey("YOUR_LIGHTNINGCHART_DEPLOYMENT_KEY");
 
             // Version 6 and later is where the user32 DPI-awareness call exists, so it is skipped
-            // on older Windows.
-            if (Environment.OSVersion.Version.Major >= 6)
+            // on older Windows and where there is no user32 (Mono on Linux).
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
             {
                 // This must run before any form is created, or window scaling is already fixed.
                 SetProcessDPIAware();

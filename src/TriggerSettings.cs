@@ -387,15 +387,15 @@ namespace ZENRIVEX
             this.reading_params = reading_params;
             state = DeviceAccessState.CHECK_CONNECTION;
 
-            if (connectedDevice.GetConnectionType() == ConnectionType.SERIAL_COM_PORT)
+            if (connectedDevice.GetConnectionType() == ConnectionType.SERIAL)
             {
                 int port = connectedDevice.netAddress;
-                connectedDevice.SendMessage(MsgIndex.OP_SERIAL_OPEN_DEVICE, port);
+                connectedDevice.SendMessage(MsgIndex.OP_SERIAL_OPEN_DEVICE, port, CallBackIndex.NONE, 100, 1);
             }
 
             else
             {
-                connectedDevice.SendMessage(MsgIndex.FPN_GET_OK);
+                connectedDevice.SendMessage(MsgIndex.FPN_GET_OK, CallBackIndex.NONE, 100, 1);
             }
         }
 
@@ -412,7 +412,7 @@ namespace ZENRIVEX
             // markers after a write.
             if (messageIdx < paramsList.Count)
             {
-                connectedDevice.SendMessage(paramsList[messageIdx].msgIndex);
+                connectedDevice.SendMessage(paramsList[messageIdx].msgIndex, CallBackIndex.NONE, 100, 1);
                 state = DeviceAccessState.READING_PARAMS;
             }
 
@@ -474,7 +474,7 @@ namespace ZENRIVEX
             if (messageIdx < paramsList.Count)
             {
                 var param = this.paramsList[messageIdx];
-                connectedDevice.SendMessage(param.msgIndex, param.currentValue);
+                connectedDevice.SendMessage(param.msgIndex, param.currentValue, CallBackIndex.NONE, 100, 1);
                 state = DeviceAccessState.WRITING_PARAMS;
             }
 
@@ -583,7 +583,7 @@ namespace ZENRIVEX
                 {
                     case DeviceAccessState.CHECK_CONNECTION:
                         bool connectionGood = false;
-                        if (connectedDevice.GetConnectionType() == ConnectionType.SERIAL_COM_PORT)
+                        if (connectedDevice.GetConnectionType() == ConnectionType.SERIAL)
                         {
                             // On a serial link the open reply is used as the answer; on CAN the
                             // device model number must be a valid EM100 model. Either way only a

@@ -87,7 +87,7 @@ namespace ZENRIVEX
             // until a reply arrives or MessageTimeout gives up.
             case WeighingState.CHECK_CONNECTION_FOR_POLLING:
                 // We're trying to re-establish connection to devide after a comm error.
-                if (device.GetConnectionType() == ConnectionType.SERIAL_COM)
+                if (device.GetConnectionType() == ConnectionType.SERIAL)
                 {
                     // Try sending a open message which returns OK if device is already open.
                     if (device.deviceFamily == DeviceFamily.TR2_CATALOG)
@@ -229,7 +229,7 @@ namespace ZENRIVEX
         {
             int mask = 0; 
 
-            if (c.GetConnectionType() == ConnectionType.SERIAL_COM)
+            if (c.GetConnectionType() == ConnectionType.SERIAL)
             // 'SERIAL_COM_ANYBUS' uses 'SERIAL_COM' transport protocol.
             {
                 switch (dom)
@@ -300,7 +300,7 @@ namespace ZENRIVEX
                     break;
 
                 case DigitalOutputCommand.OP2_ON:
-                    if (c.GetConnectionType() == ConnectionType.SERIAL_COM)
+                    if (c.GetConnectionType() == ConnectionType.SERIAL)
                     {                        
                         // This uses the same digit encoding as the SERIAL_COM mask: 10 drives DO2.
                         // The OFF commands send 0 because the mask already picked which output the
@@ -428,7 +428,7 @@ namespace ZENRIVEX
                     case WeighingState.CHECK_CONNECTION_FOR_POLLING:
                         // Check if connection to device has been re-established.
                         bool connectOk = false;
-                        if (device.GetConnectionType() == ConnectionType.SERIAL_COM)
+                        if (device.GetConnectionType() == ConnectionType.SERIAL)
                         {                            
                             // Look for reply from device indicating it has been opened.
                             response = device.ExtractMessageData(MsgIndex.OP_SERIAL_OPEN_DEVICE, response);
@@ -479,7 +479,7 @@ namespace ZENRIVEX
 
                             // SERIAL_COM has no extended status message, so it goes straight to
                             // gross.
-                            if (device.GetConnectionType() == ConnectionType.SERIAL_COM)
+                            if (device.GetConnectionType() == ConnectionType.SERIAL)
                             {
                                 device.SendMessage(MsgIndex.GG_GET_GROSS_WEIGHT, CallBackIndex.NONE, device.EstimateResponseTime(), 1);
                                 weighingState = WeighingState.READING_GROSS;

@@ -92,7 +92,7 @@ namespace ZENRIVEX
         };
         #endregion
 
-        public class TR2_Save_Restore : Save_Restore {
+        public partial class TR2_Save_Restore : Save_Restore {
             #region methods
             /// <summary>
             /// Builds write_param_list from param_array in array order, bracketed by a
@@ -139,7 +139,7 @@ namespace ZENRIVEX
                                 valid = true;
                                 break;
                             case save_restore_group.USER_DATA:
-                                if (c.GetConnectionType() == conn_type.SERIAL) {
+                                if (c.GetConnectionType() == ConnectionType.SERIAL) {
                                     // when using serial save user data as a block
                                     if (it.param_msgindex == MsgIndex.UD_GET_SET_USER_DATA) {
                                         // On serial, the block entry is written only if it is

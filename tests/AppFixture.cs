@@ -1,0 +1,63 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using ZENRIVEX;
+
+namespace ZENRIVEX.Tests
+{
+    /// <summary>
+    /// Runs the program's main window on its own UI thread, as Program.Main does, with the
+    /// program's registry settings cleared first.
+    /// </summary>
+    public sealed class AppFixture : IDisposable
+    {
+        public MainForm Form;
+        private readonly Thread ui;
+
+        public AppFixture()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\Fensaren UK Ltd.", false);
+            var shown = new ManualResetEvent(false);
+            ui = new Thread(() =>
+            {
+                Form = new MainForm();
+                Form.Shown += (s, e) => shown.Set();
+                Application.Run(Form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            if (!shown.WaitOne(60000)) throw new TimeoutException("main window not shown");
+        }
+
+        public T Ui<T>(Func<T> f) => (T)Form.Invoke(f);
+
+        public void Ui(Action a) => Form.Invoke(a);
+
+        /// <summary>A private field of the main window, read on the UI thread.</summary>
+        public T Get<T>(string name) => Ui(() => (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form));
+
+        /// <summary>Calls a private method of the main window on the UI thread.</summary>
+        public object Call(string name, params object[] args) => Ui(() => typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args));
+
+        /// <summary>Waits, with the UI thread free, until the condition holds on the UI thread.</summary>
+        public bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < end)
+            {
+                if (Ui(condition)) return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        public void Dispose()
+        {
+            if (!Form.IsDisposed) Ui(() => Form.Close());
+            ui.Join(10000);
+        }
+    }
+}
