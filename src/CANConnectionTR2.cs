@@ -483,13 +483,14 @@ namespace ZENRIVEX
                 b = (PCANBasic.SetValue(m_PcanHandle, TPCANParameter.PCAN_BUSOFF_AUTORESET, ref rxEvtAllow, 4u) == TPCANStatus.PCAN_ERROR_OK);
                 if (b)
                 {
+                    // Set before the thread starts, whose loop runs only while the state is open.
+                    connectionState = ConnectionState.INTERFACE_OPEN;
                     ThreadStart ts = new ThreadStart(CANReadThreadFunc);
                     msgReadThread = new Thread(ts);
                     // A background thread, so it does not keep the process alive on exit.
                     msgReadThread.IsBackground = true;
                     msgReadThread.Start();
                     isConnected = true;
-                    connectionState = ConnectionState.INTERFACE_OPEN;
                 }
             }
             isOpen = b;

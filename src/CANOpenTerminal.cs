@@ -153,7 +153,7 @@ namespace ZENRIVEX
 					// message itself rather than the display text.
 					ln = (owner.cbCanTermLineNums.Checked) ? $"{owner.lbCanOpenTerm.Items.Count + 1:00000}," : "";
 					ts = (owner.cbCanTermTimestamp.Checked) ? DateTime.Now.ToString("[HH:mm:ss.fff],") : "";
-					owner.terminalLogBuffer.Add($"{ln}{ts}{msg}");
+					owner.terminalLogBuffer.Add($"{ln}{ts}{msgBuilder.Replace(' ', ',')}");
 				}
 				else {
 					owner.terminalLogBuffer.Add(termString);

@@ -110,6 +110,10 @@ namespace ZENRIVEX
         
         private void tpCalibration_Enter( object sender, EventArgs e )
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             Cals_GUI_Init();
 
             if( lvConnections.Items.Count > 0 )
@@ -131,6 +135,7 @@ namespace ZENRIVEX
 
         private void tpCalibration_Leave( object sender, EventArgs e )
         {
+            tab_enter_done = false;
             // The calibration object is disposed only when a connection was taken on entry. When
             // the list was empty, cals was never replaced.
             if( current_connection != null )

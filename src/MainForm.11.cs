@@ -312,6 +312,10 @@ namespace ZENRIVEX
 
         private void tpFilling_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             //Reset Globals
             current_connection = null;
             fillingSettings = null;
@@ -337,6 +341,7 @@ namespace ZENRIVEX
 
         private void tpFilling_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             //Reset Globals
             current_connection = null;
             fillingSettings = null;
@@ -423,6 +428,10 @@ namespace ZENRIVEX
 
         private void tpFilters_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             //Reset Globals
             current_connection = null;
             filters = null;
@@ -474,6 +483,7 @@ namespace ZENRIVEX
 
         private void tpFilters_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             // The Filters object is disposed but the field is not cleared. Entering the tab again
             // replaces it.
             if (filters != null)
@@ -814,6 +824,7 @@ namespace ZENRIVEX
         private void Chart_EM100_Stop_Streaming()
         {
             chart_channel.Is_Streaming_to_Chart = false;
+            btChartStop.Enabled = false;
 
             Tmr_Chart_Weight_SPS_Readings_Stop();
             Tmr_Chart_Sampling.Stop();
@@ -888,6 +899,9 @@ namespace ZENRIVEX
 
         private void tpRealTimeChart_Enter(object sender, EventArgs e)
         {
+            // Mono raises Enter more than once for one visit; the chart of this visit lives until Leave
+            if (chart != null && !chart.IsDisposed) return;
+
             Display_Default_Form_Text();
 
             StatusStripClear();
@@ -1111,22 +1125,22 @@ namespace ZENRIVEX
             {
                 if (chart_channel.connectionFamily == ConnFamily.EM100)
                 {
-                    mode_list.Add(new BoxItem("Gross (SG)", MsgIndex.GG_GET_GROSS_WEIGHT));
-                    mode_list.Add(new BoxItem("Net (SN)", MsgIndex.GN_GET_NET_WEIGHT));
-                    mode_list.Add(new BoxItem("ADC Sample (SX)", MsgIndex.GS_GET_ADC_SAMPLE));
-                    mode_list.Add(new BoxItem("mV/V (SMV)", MsgIndex.GMV_GET_NET_MVV));
+                    mode_list.Add(new BoxItem("Gross (SG)", (int)MsgIndex.GG_GET_GROSS_WEIGHT));
+                    mode_list.Add(new BoxItem("Net (SN)", (int)MsgIndex.GN_GET_NET_WEIGHT));
+                    mode_list.Add(new BoxItem("ADC Sample (SX)", (int)MsgIndex.GS_GET_ADC_SAMPLE));
+                    mode_list.Add(new BoxItem("mV/V (SMV)", (int)MsgIndex.GMV_GET_NET_MVV));
                 }
                 else //assume EM100F
                 {
-                    mode_list.Add(new BoxItem("Gross (SG)", MsgIndex.GG_GET_GROSS_WEIGHT));
+                    mode_list.Add(new BoxItem("Gross (SG)", (int)MsgIndex.GG_GET_GROSS_WEIGHT));
                 }
             }
             else //CAN BUS
             {
-                mode_list.Add(new BoxItem("Gross", MsgIndex.SG_STREAM_GROSS));
-                mode_list.Add(new BoxItem("Net", MsgIndex.SN_STREAM_NET));
-                mode_list.Add(new BoxItem("mV/V (Gross)", MsgIndex.SMV_STREAM_GROSS_MVV));
-                mode_list.Add(new BoxItem("mV/V (Net)", MsgIndex.SMV_STREAM_NET_MVV));
+                mode_list.Add(new BoxItem("Gross", (int)MsgIndex.SG_STREAM_GROSS));
+                mode_list.Add(new BoxItem("Net", (int)MsgIndex.SN_STREAM_NET));
+                mode_list.Add(new BoxItem("mV/V (Gross)", (int)MsgIndex.SMV_STREAM_GROSS_MVV));
+                mode_list.Add(new BoxItem("mV/V (Net)", (int)MsgIndex.SMV_STREAM_NET_MVV));
             }
 
             // Check IF the data has changed

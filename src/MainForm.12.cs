@@ -880,6 +880,9 @@ namespace ZENRIVEX
 
         private void tpSaveRestoreSettings_Enter(object sender, EventArgs e)
         {
+			// Mono raises Enter again on clicks inside the page; this visit's state lives until Leave
+			if (save_restore != null) return;
+
 			Display_Default_Form_Text();
 
             Save_Restore_Disable_Read_Device_Params_Controls();

@@ -199,6 +199,10 @@ namespace ZENRIVEX
 // ************* CAN TERMINAL TAB ************
         private void tpCanTerminal_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             Display_Default_Form_Text();
             CAN_Terminal_Populate_List();
 
@@ -277,6 +281,7 @@ namespace ZENRIVEX
 
         private void tpCanTerminal_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             Display_Selected_Connection_In_Form_Text(); // In case CAN Terminal changed it
             if(can_terminal_deviceFamily == DeviceFamily.TR2_CATALOG)
             {
@@ -293,9 +298,9 @@ namespace ZENRIVEX
 
         private void lvCanTermDevices_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
-            if (lvCanTermDevices.SelectedItems.Count > 0)
+            if (e.IsSelected)
             {
-                int item_num = lvCanTermDevices.SelectedItems[0].Index;
+                int item_num = e.ItemIndex;
                 // Indexes lvConnections with the CAN list index; this relies on both lists holding
                 // the same connections in the same order.
                 current_connection = (Connection)lvConnections.Items[item_num].Tag;
@@ -686,6 +691,10 @@ namespace ZENRIVEX
 
         private void tpSerialTerminal_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             Display_Default_Form_Text();
             Serial_Terminal_Populate_List();
             // Select either the currently selected device or device 0 (if any)
@@ -742,6 +751,7 @@ namespace ZENRIVEX
 
         private void tpSerialTerminal_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             Display_Selected_Connection_In_Form_Text(); // In case terminal changed it
             // Unchecking stops the periodic timer through its CheckedChanged handler so nothing is
             // sent after leaving.

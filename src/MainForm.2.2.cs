@@ -84,6 +84,10 @@ namespace ZENRIVEX
 
         private void tpCommsSettings_Enter( object sender, EventArgs e )
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             // Resets state first, so that entering the tab with an empty list leaves nothing from
             // a previous visit.
             current_connection = null;
@@ -111,6 +115,7 @@ namespace ZENRIVEX
 
         private void tpCommsSettings_Leave( object sender, EventArgs e )
         {
+            tab_enter_done = false;
             current_connection = null;
             commsettings = null;
             commsSettingsChanged = false;

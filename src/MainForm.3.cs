@@ -365,17 +365,16 @@ namespace ZENRIVEX
             {
                 if (chan.IsOpen_to_Stream())
                 {
-                    // channelIndex counts open channels only, so the chart series index is the
-                    // position among open channels, not the slot in chart_channels. This assumes
-                    // the chart holds one PointLineSeries per open channel, in the same order.
+                    // channelIndex is the slot in chart_channels, which is also the index of the
+                    // channel's PointLineSeries (one per open channel, in the same order).
                     cnt = ((PointLineSeriesBase)chart.ViewXY.PointLineSeries[channelIndex]).PointCount;
                     if (cnt > pCount)
                     {
                         pCount = cnt;
                     }
                     pCountArray[channelIndex] = cnt;
-                    channelIndex++;
                 }
+                channelIndex++;
             }
 
             // StreamWriter without an append flag truncates an existing file. If it throws (for
@@ -422,9 +421,7 @@ namespace ZENRIVEX
                             }
 
                         }
-                        // Unlike the counting loop above, this increments for every slot, opened
-                        // or not. The two index sequences only match while the open channels are
-                        // the first slots of chart_channels with no closed slot in between.
+                        // As in the counting loop above, this increments for every slot.
                         channelIndex++;
                     }
                     outputFile.WriteLine(line);

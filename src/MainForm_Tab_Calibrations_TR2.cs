@@ -8,6 +8,10 @@ namespace ZENRIVEX
     {
         private void tpCalibrationTR2_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             if (lvConnections.Items.Count > 0)
             {
                 int selected_index = (lvConnections.SelectedItems.Count > 0) ? lvConnections.SelectedItems[0].Index : 0;
@@ -22,6 +26,7 @@ namespace ZENRIVEX
 
         private void tpCalibrationTR2_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             if (current_connection != null)
             {
                 cals_tr2?.Dispose();

@@ -136,6 +136,10 @@ namespace ZENRIVEX
         /// </summary>
         private void tpTriggerSettings_Enter(object sender, EventArgs e)
         {
+            if (tab_enter_done)
+                return;
+            tab_enter_done = true;
+
             current_connection = null;
             triggerSettings = null;
             triggerSettingsChanged = false;
@@ -158,6 +162,7 @@ namespace ZENRIVEX
         /// </summary>
         private void tpTriggerSettings_Leave(object sender, EventArgs e)
         {
+            tab_enter_done = false;
             current_connection = null;
             triggerSettings = null;
             triggerSettingsChanged = false;

@@ -200,7 +200,7 @@ namespace ZENRIVEX
             {
                 using (key)
                 {
-                    foreach ( string name in key.GetValueNames() )
+                    foreach ( string name in key.GetValueNames().OrderBy(n => n) )
                         conn_names.Add( key.GetValue(name).ToString() );
                 }
             }

@@ -144,7 +144,7 @@ namespace ZENRIVEX
         {
             // Closing a bus connection only marks this connection closed. The shared bus port
             // stays open for the other devices on it.
-            if (GetConnectionPhysical() == ConnectionPhysical.BUS)
+            if (serialPort == null)
             {
                 isOpen = false;
                 return;
@@ -196,7 +196,7 @@ namespace ZENRIVEX
             bool result = false;
             connectionInteraction = ConnectionInteraction.NON_BLOCKING;
 
-            if (GetConnectionPhysical() == ConnectionPhysical.BUS)
+            if (serialPort == null)
             {
                 // On a shared bus the send and the wait are both handed to SerialBus, which gets
                 // this connection so it can route the reply back.

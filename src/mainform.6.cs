@@ -807,7 +807,6 @@ namespace ZENRIVEX
             this.udTerminalMsgPeriod.Name = "udTerminalMsgPeriod";
             this.udTerminalMsgPeriod.Size = new System.Drawing.Size(68, 22);
             this.udTerminalMsgPeriod.TabIndex = 15;
-            this.udTerminalMsgPeriod.UpDownAlign = System.Windows.Forms.LeftRightAlignment.Left;
             this.udTerminalMsgPeriod.Value = new decimal(new int[] { 500, 0, 0, 0 });
             this.udTerminalMsgPeriod.ValueChanged += new System.EventHandler(this.udTerminalMsgPeriod_ValueChanged);
             // 

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using Arction.WinForms.Charting.Annotations;
@@ -139,14 +138,20 @@ namespace Arction.WinForms.Charting
 			}
 		}
 
+		// The page (Letter landscape at 100 dpi, 1 inch margins) is drawn here and shown in a window of its own,
+		// since Mono's print preview needs an installed printer.
 		public void PrintPreview()
 		{
 			try
 			{
-				using (PrintDocument doc = new PrintDocument())
-				using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = doc })
+				using (Bitmap page = new Bitmap(1100, 850))
+				using (Form dialog = new Form { Text = "Print preview", ClientSize = new Size(550, 425), BackgroundImage = page, BackgroundImageLayout = ImageLayout.Zoom })
 				{
-					doc.PrintPage += (s, e) => Render(e.Graphics, e.MarginBounds);
+					using (Graphics g = Graphics.FromImage(page))
+					{
+						g.Clear(Color.White);
+						Render(g, new Rectangle(100, 100, 900, 650));
+					}
 					dialog.ShowDialog(this);
 				}
 			}
