@@ -255,7 +255,8 @@ namespace ZENRIVEX.Tests
             Assert.StartsWith("75 SPS", Text("tbExpectedSPS"));
             app.Ui(() => { app.Form.cbFilterType.SelectedIndex = 14; app.Form.cbUpdateRate.SelectedIndex = 1; app.Form.udNR.Value = 5; });
             Assert.StartsWith("60 SPS", Text("tbExpectedSPS"));
-            app.Ui(() => app.Form.cbSaveFiltersToNVM.Checked = true);
+            // Focus moves between the page's groups as a user's clicks move it; the edits stay.
+            app.Ui(() => { app.Form.cbSaveFiltersToNVM.Focus(); app.Form.udNR.Focus(); app.Form.cbSaveFiltersToNVM.Checked = true; });
             Click("btnSendFilterValues");
             WaitStatus("Filter settings successfully written to NVM.");
             Assert.True(app.WaitFor(() => !Enabled("btnSendFilterValues") && !Visible("labelFilterLevelChange")));
