@@ -110,9 +110,9 @@ namespace ZENRIVEX
         
         private void tpCalibration_Enter( object sender, EventArgs e )
         {
-            if (tab_enter_done)
+            if (tab_entered == tpCalibration)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpCalibration;
 
             Cals_GUI_Init();
 
@@ -135,7 +135,8 @@ namespace ZENRIVEX
 
         private void tpCalibration_Leave( object sender, EventArgs e )
         {
-            tab_enter_done = false;
+            if (tab_entered == tpCalibration)
+                tab_entered = null;
             // The calibration object is disposed only when a connection was taken on entry. When
             // the list was empty, cals was never replaced.
             if( current_connection != null )

@@ -312,9 +312,9 @@ namespace ZENRIVEX
 
         private void tpFilling_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpFilling)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpFilling;
 
             //Reset Globals
             current_connection = null;
@@ -341,7 +341,8 @@ namespace ZENRIVEX
 
         private void tpFilling_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpFilling)
+                tab_entered = null;
             //Reset Globals
             current_connection = null;
             fillingSettings = null;
@@ -428,9 +429,9 @@ namespace ZENRIVEX
 
         private void tpFilters_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpFilters)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpFilters;
 
             //Reset Globals
             current_connection = null;
@@ -483,7 +484,8 @@ namespace ZENRIVEX
 
         private void tpFilters_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpFilters)
+                tab_entered = null;
             // The Filters object is disposed but the field is not cleared. Entering the tab again
             // replaces it.
             if (filters != null)

@@ -199,9 +199,9 @@ namespace ZENRIVEX
 // ************* CAN TERMINAL TAB ************
         private void tpCanTerminal_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpCanTerminal)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpCanTerminal;
 
             Display_Default_Form_Text();
             CAN_Terminal_Populate_List();
@@ -281,7 +281,8 @@ namespace ZENRIVEX
 
         private void tpCanTerminal_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpCanTerminal)
+                tab_entered = null;
             Display_Selected_Connection_In_Form_Text(); // In case CAN Terminal changed it
             if(can_terminal_deviceFamily == DeviceFamily.TR2_CATALOG)
             {
@@ -691,9 +692,9 @@ namespace ZENRIVEX
 
         private void tpSerialTerminal_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpSerialTerminal)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpSerialTerminal;
 
             Display_Default_Form_Text();
             Serial_Terminal_Populate_List();
@@ -751,7 +752,8 @@ namespace ZENRIVEX
 
         private void tpSerialTerminal_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpSerialTerminal)
+                tab_entered = null;
             Display_Selected_Connection_In_Form_Text(); // In case terminal changed it
             // Unchecking stops the periodic timer through its CheckedChanged handler so nothing is
             // sent after leaving.

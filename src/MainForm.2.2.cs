@@ -84,9 +84,9 @@ namespace ZENRIVEX
 
         private void tpCommsSettings_Enter( object sender, EventArgs e )
         {
-            if (tab_enter_done)
+            if (tab_entered == tpCommsSettings)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpCommsSettings;
 
             // Resets state first, so that entering the tab with an empty list leaves nothing from
             // a previous visit.
@@ -115,7 +115,8 @@ namespace ZENRIVEX
 
         private void tpCommsSettings_Leave( object sender, EventArgs e )
         {
-            tab_enter_done = false;
+            if (tab_entered == tpCommsSettings)
+                tab_entered = null;
             current_connection = null;
             commsettings = null;
             commsSettingsChanged = false;

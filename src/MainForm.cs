@@ -931,6 +931,11 @@ namespace ZENRIVEX
         /// </summary>
         private bool tab_enter_done;
         /// <summary>
+        /// The settings page whose Enter has run for this visit: Mono raises a page's Enter again
+        /// when focus moves inside it, and Leave events of other pages may arrive late.
+        /// </summary>
+        private TabPage tab_entered;
+        /// <summary>
         /// All the registry paths below repeat this base string in full. Changing the base means
         /// editing every one of these constants, or settings will be split across two keys.
         /// </summary>

@@ -8,9 +8,9 @@ namespace ZENRIVEX
     {
         private void tpCalibrationTR2_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpCalibrationTR2)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpCalibrationTR2;
 
             if (lvConnections.Items.Count > 0)
             {
@@ -26,7 +26,8 @@ namespace ZENRIVEX
 
         private void tpCalibrationTR2_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpCalibrationTR2)
+                tab_entered = null;
             if (current_connection != null)
             {
                 cals_tr2?.Dispose();

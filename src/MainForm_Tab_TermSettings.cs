@@ -136,9 +136,9 @@ namespace ZENRIVEX
         /// </summary>
         private void tpTriggerSettings_Enter(object sender, EventArgs e)
         {
-            if (tab_enter_done)
+            if (tab_entered == tpTriggerSettings)
                 return;
-            tab_enter_done = true;
+            tab_entered = tpTriggerSettings;
 
             current_connection = null;
             triggerSettings = null;
@@ -162,7 +162,8 @@ namespace ZENRIVEX
         /// </summary>
         private void tpTriggerSettings_Leave(object sender, EventArgs e)
         {
-            tab_enter_done = false;
+            if (tab_entered == tpTriggerSettings)
+                tab_entered = null;
             current_connection = null;
             triggerSettings = null;
             triggerSettingsChanged = false;
