@@ -150,8 +150,8 @@ namespace ZENRIVEX
 				//Append Comma char for CSV output
 				if (owner.tbCanTermFileName.Text.Trim().EndsWith(".csv")) {
 					// CSV lines use commas instead of the ": " and space separators and log the
-					// message itself rather than the display text.
-					ln = (owner.cbCanTermLineNums.Checked) ? $"{owner.lbCanOpenTerm.Items.Count + 1:00000}," : "";
+					// message itself rather than the display text; the line is already in the list.
+					ln = (owner.cbCanTermLineNums.Checked) ? $"{owner.lbCanOpenTerm.Items.Count:00000}," : "";
 					ts = (owner.cbCanTermTimestamp.Checked) ? DateTime.Now.ToString("[HH:mm:ss.fff],") : "";
 					owner.terminalLogBuffer.Add($"{ln}{ts}{msgBuilder.Replace(' ', ',')}");
 				}

@@ -324,8 +324,8 @@ namespace ZENRIVEX
             if( cb_port.Items.Count > 0 && !cb_port.Items[0].ToString().Equals( "<No Peak PCAN-USB adaptors found>" ) )
             {
                 PCANBus.PopulateSpeedsListControl( df, cb_speed );
-                // The CAN speed defaults to 500K.
-                cb_speed.SelectedIndex = (int)PCANBus.GetSpeed_Index( TPCANBaudrate.PCAN_BAUD_500K );
+                // The CAN speed defaults to 500K, found by value: a TR2's list has no 10K item.
+                cb_speed.SelectedValue = (int)TPCANBaudrate.PCAN_BAUD_500K;
             }
         }
 

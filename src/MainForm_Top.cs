@@ -200,7 +200,7 @@ namespace ZENRIVEX
             {
                 using (key)
                 {
-                    foreach ( string name in key.GetValueNames().OrderBy(n => n) )
+                    foreach ( string name in key.GetValueNames().OrderBy(n => n.Length).ThenBy(n => n) )   // by number: _2 before _10
                         conn_names.Add( key.GetValue(name).ToString() );
                 }
             }

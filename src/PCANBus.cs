@@ -748,29 +748,13 @@ namespace ZENRIVEX
                 case TPCANBaudrate.PCAN_BAUD_10K: default: return (0);
             }
         }
+        /// <summary>
+        /// The position of a PCAN handle among the adaptors present, as the port list holds them.
+        /// A handle not present gives 0xFFFF, past the end of the list.
+        /// </summary>
         public static UInt16 Get_Handle_Index(UInt16 handle)
         {
-            switch(handle)
-            {
-                case PCANBasic.PCAN_USBBUS1: return (0);
-                case PCANBasic.PCAN_USBBUS2: return (1);
-                case PCANBasic.PCAN_USBBUS3: return (2);
-                case PCANBasic.PCAN_USBBUS4: return (3);
-                case PCANBasic.PCAN_USBBUS5: return (4);
-                case PCANBasic.PCAN_USBBUS6: return (5);
-                case PCANBasic.PCAN_USBBUS7: return (6);
-                case PCANBasic.PCAN_USBBUS8: return (7);
-                case PCANBasic.PCAN_USBBUS9: return (8);
-                case PCANBasic.PCAN_USBBUS10: return (9);
-                case PCANBasic.PCAN_USBBUS11: return (10);
-                case PCANBasic.PCAN_USBBUS12: return (11);
-                case PCANBasic.PCAN_USBBUS13: return (12);
-                case PCANBasic.PCAN_USBBUS14: return (13);
-                case PCANBasic.PCAN_USBBUS15: return (14);
-                case PCANBasic.PCAN_USBBUS16: return (15);
-                // An unknown handle maps to 0, the same as USB bus 1.
-                default: return (0);
-            }
+            return ((UInt16)available_pcan_usb_adaptors.IndexOf(handle));
         }
         /// <summary>
         /// Given the CAN handle value, returns a string identifier of that handle

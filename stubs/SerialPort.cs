@@ -33,6 +33,7 @@ namespace ZENRIVEX
         readonly Queue<byte> rx = new Queue<byte>();
         readonly StringBuilder tx = new StringBuilder();
         readonly object order = new object(), raising = new object();
+        readonly Queue<Action> sent = new Queue<Action>();
         string openName;
 
         public string PortName { get; set; } = "COM1";
@@ -83,7 +84,9 @@ namespace ZENRIVEX
                 throw new InvalidOperationException("The port is closed.");
             string name = openName;
             int baud = BaudRate;
-            ThreadPool.QueueUserWorkItem(_ => { lock (order) Transmit(name, baud, text); });
+            // Pool threads may start in any order; each sends the oldest write, as a line keeps its order.
+            lock (sent) sent.Enqueue(() => Transmit(name, baud, text));
+            ThreadPool.QueueUserWorkItem(_ => { lock (order) { Action a; lock (sent) a = sent.Dequeue(); a(); } });
         }
 
         // Each CR-terminated line goes to every device on the port at this baud rate; a reply

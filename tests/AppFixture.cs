@@ -24,12 +24,27 @@ namespace ZENRIVEX.Tests
             {
                 Form = new MainForm();
                 Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
+                Run(Form);
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             if (!shown.WaitOne(60000)) throw new TimeoutException("main window not shown");
+        }
+
+        /// <summary>
+        /// Shows the window and runs its messages until it is closed. Mono's Application.Run can lose
+        /// its quit message when windows run on one thread after another in a process, and a loop
+        /// left running takes the next window's X events and hangs it; this loop ends with its window.
+        /// </summary>
+        public static void Run(Form form)
+        {
+            form.Show();
+            while (!form.IsDisposed)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
         }
 
         public T Ui<T>(Func<T> f) => (T)Form.Invoke(f);

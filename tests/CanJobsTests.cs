@@ -126,6 +126,32 @@ namespace ZENRIVEX.Tests
         }
 
         [Fact]
+        public void UsesDevicesFoundOnAnAdaptorThatIsNotTheFirst()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "CAN PCAN_USBBUS3 250 TR2-A 0\nCAN PCAN_USBBUS4 250 EM100-C 1\nCAN PCAN_USBBUS4 250 EM100-F 2\n");
+            Devices.All = Devices.Load(file);
+            typeof(PCANBus).GetProperty("adaptor_IsAvailable").SetValue(null, PCANBus.Get_Available_PCAN_USB_Interfaces());
+            app.Ui(() => { Tab("tpConnections"); C<Button>("btnRemoveAll").PerformClick(); C<TabControl>("tabControlNewDevice").SelectedTab = C<TabPage>("tabPageDeviceEM100"); });
+            app.Form.BeginInvoke((Action)(() => C<Button>("btnFindDevice").PerformClick()));
+            FindDeviceForm find = null;
+            Assert.True(app.WaitFor(() => (find = Application.OpenForms.OfType<FindDeviceForm>().FirstOrDefault()) != null));
+            app.Ui(() =>
+            {
+                Field<CheckedListBox>(find, "clbBuses").SetItemChecked(1, true);        // PCAN USB Bus 4
+                Field<CheckedListBox>(find, "clbBusSpeeds").SetItemChecked(4, true);    // 250 kbps
+                Field<ComboBox>(find, "cbLastCanAddress").SelectedIndex = 1;             // nodes 1-2
+                Field<Button>(find, "btnSearch").PerformClick();
+            });
+            Assert.True(app.WaitFor(() => Field<Button>(find, "btnClose").Enabled, 20000), app.Ui(() => Field<ToolStripStatusLabel>(find, "statusStripLabel").Text));
+
+            app.Ui(() => Field<Button>(find, "btnClose").PerformClick());
+            Assert.True(app.WaitFor(() => C<ListView>("lvConnections").Items.Count == 2));
+            Assert.Equal("PCAN USB Bus 4", app.Ui(() => C<ComboBox>("cbPort").Text));
+            Assert.True(PCANBus.IsOpen && PCANBus.m_PcanHandle == PCANBasic.PCAN_USBBUS4);
+        }
+
+        [Fact]
         public void PollsNetWeightAndMvVOverCan()
         {
             Connect(1);
@@ -154,7 +180,7 @@ namespace ZENRIVEX.Tests
 
             MainForm next = null;
             var shown = new ManualResetEvent(false);
-            var ui = new Thread(() => { next = new MainForm(); next.Shown += (s, e) => shown.Set(); Application.Run(next); });
+            var ui = new Thread(() => { next = new MainForm(); next.Shown += (s, e) => shown.Set(); AppFixture.Run(next); });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
@@ -344,7 +370,7 @@ namespace ZENRIVEX.Tests
             Assert.True(app.WaitFor(() => Terminal.Contains(": 581 43 00 21 0A")), Terminal);
             Assert.Matches(@"\d{5}: 601 40 00 21 0A", Terminal);
             app.Ui(() => C<CheckBox>("cbCanTermLog").Checked = false);
-            Assert.Contains("581,43,00,21,0A", File.ReadAllText(log));
+            Assert.Contains(System.Text.RegularExpressions.Regex.Match(Terminal, @"(\d{5}): 581 43 00 21 0A").Groups[1].Value + ",581,43,00,21,0A", File.ReadAllText(log));
         }
     }
 

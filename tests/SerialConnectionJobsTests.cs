@@ -170,7 +170,7 @@ namespace ZENRIVEX.Tests
             {
                 app.Form = new MainForm();
                 app.Form.Shown += (s, e) => shown.Set();
-                Application.Run(app.Form);
+                AppFixture.Run(app.Form);
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;

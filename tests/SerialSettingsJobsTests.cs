@@ -56,6 +56,8 @@ namespace ZENRIVEX.Tests
             app.WaitFor(() => app.Form.tabControl.SelectedTab == C<TabPage>(page) || Prompt() != null);
             if (app.Ui(() => Prompt()) != null)
                 app.Ui(() => Prompt().Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick());
+            // A click made while the prompt is still closing would land on the page being left.
+            Assert.True(app.WaitFor(() => Prompt() == null && (answer != "Yes" || app.Form.tabControl.SelectedTab == C<TabPage>(page))), page + " not selected");
         }
 
         static Form Prompt() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Caution!");
@@ -80,7 +82,7 @@ namespace ZENRIVEX.Tests
                 }
                 C<Button>("btnConnect").PerformClick();
             });
-            Assert.True(app.WaitFor(() => lv.Items.Count == 1 && ((Connection)lv.Items[0].Tag).isConnected), "no connection to " + port);
+            Assert.True(app.WaitFor(() => lv.Items.Count == 1 && lv.Items[0].Tag is Connection c && c.isConnected && c.portName == port && (port == "COM3" || c.netAddress == address)), "no connection to " + port);
             app.Ui(() => { lv.SelectedItems.Clear(); lv.Items[0].Selected = true; });
             Page(page);
             WaitStatus(readStatus);
