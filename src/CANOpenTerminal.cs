@@ -59,7 +59,7 @@ namespace ZENRIVEX
 		{
 			// Skips opening the file when logging is off or nothing is buffered.
 			if (owner.cbCanTermLog.Checked && owner.terminalLogBuffer.Count > 0) {
-				DumpCanTerminalDataToLog();
+				DumpCanTerminalDataToLog(owner);
 			}
 		}
 
@@ -225,11 +225,15 @@ namespace ZENRIVEX
 			if (!nlog) {
 				// The timer stops when logging is turned off, so whatever is still buffered is
 				// written now.
-				DumpCanTerminalDataToLog();
+				DumpCanTerminalDataToLog(owner);
 			}
 		}
 
-		private void DumpCanTerminalDataToLog()
+		/// <summary>
+		/// Appends the buffered lines to the log file; the TR2 CAN terminal shares it, as both
+		/// log through the main form's buffer and file name.
+		/// </summary>
+		internal static void DumpCanTerminalDataToLog(MainForm owner)
 		{
 			if (string.IsNullOrEmpty(owner.tbCanTermFileName.Text.Trim()))
 				return;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 
 namespace ZENRIVEX
@@ -55,7 +54,7 @@ namespace ZENRIVEX
 		private void LogTimer_Tick(object sender, EventArgs e)
 		{
 			if (owner.cbCanTermLog.Checked && owner.terminalLogBuffer.Count > 0) {
-				DumpCanTerminalDataToLog();
+				CANOpenTerminal.DumpCanTerminalDataToLog(owner);
 			}
 		}
 
@@ -202,39 +201,7 @@ namespace ZENRIVEX
 			logTimer.Enabled = nlog;
 
 			if (!nlog) {
-				DumpCanTerminalDataToLog();
-			}
-		}
-
-		private void DumpCanTerminalDataToLog()
-		{
-			if (string.IsNullOrEmpty(owner.tbCanTermFileName.Text.Trim()))
-				return;
-			if (owner.terminalLogBuffer.Count <= 0)
-				return;
-			bool success;
-
-			try {
-				using (StreamWriter stream = new StreamWriter(owner.tbCanTermFileName.Text, true)) {
-					while (owner.terminalLogBuffer.Count > 0) {
-						stream.WriteLine(owner.terminalLogBuffer[0]);
-						owner.terminalLogBuffer.RemoveAt(0);
-					}
-				}
-				success = true;
-			}
-			catch {
-				success = false;
-			}
-
-			if (success) {
-				if (owner.terminalLogFirstSuccess) {
-					owner.StatusStripNeutral("Terminal log output written OK.");
-					owner.terminalLogFirstSuccess = false;
-				}
-			}
-			else {
-				owner.StatusStripFail("Terminal log output failed!");
+				CANOpenTerminal.DumpCanTerminalDataToLog(owner);
 			}
 		}
 

@@ -135,17 +135,7 @@ namespace ZENRIVEX
                     // and completion is reported.
                     if(save_result.group == save_restore_group.NONE)
                     {
-                        string write_complete_msg;
-                        if (ckb_Device_Save_To_NVM.Checked)
-                        {
-                            write_complete_msg = "Parameters Written (saved to NVM)";
-                        }
-                        else
-                        {
-                            write_complete_msg = "Parameters Written (not saved)";
-                        }
-                        StatusStripSuccess(write_complete_msg);
-                        Params_Written_Append_LF(write_complete_msg);
+                        Params_Write_Complete();
                     }
                     else
                     {

@@ -282,23 +282,31 @@ namespace ZENRIVEX
             }
         }
 
+        /// <summary>
+        /// Reports the end of a write list, EM100 or TR2, on the status bar and in the log.
+        /// </summary>
+        private void Params_Write_Complete()
+        {
+            string write_complete_msg;
+            if (ckb_Device_Save_To_NVM.Checked)
+            {
+                write_complete_msg = "Parameters Written (saved to NVM)";
+            }
+            else
+            {
+                write_complete_msg = "Parameters Written (not saved)";
+            }
+            StatusStripSuccess(write_complete_msg);
+            Params_Written_Append_LF(write_complete_msg);
+        }
+
         private void TR2_Write_Next_Param(Connection c)
         {
             param_descriptor p = save_restore.Get_Next_Valid_Param_To_Write();
 
             if (p.group == save_restore_group.NONE)
             {
-                string write_complete_msg;
-                if (ckb_Device_Save_To_NVM.Checked)
-                {
-                    write_complete_msg = "Parameters Written (saved to NVM)";
-                }
-                else
-                {
-                    write_complete_msg = "Parameters Written (not saved)";
-                }
-                StatusStripSuccess(write_complete_msg);
-                Params_Written_Append_LF(write_complete_msg);
+                Params_Write_Complete();
                 return;
             }
 
