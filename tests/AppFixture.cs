@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,6 +16,7 @@ namespace ZENRIVEX.Tests
     {
         public MainForm Form;
         private readonly Thread ui;
+        static readonly string deviceFile = Path.GetTempFileName();
 
         public AppFixture()
         {
@@ -45,6 +47,15 @@ namespace ZENRIVEX.Tests
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
+        }
+
+        /// <summary>Puts these devices (lines as in stubs/devices.txt) on the stand-in ports and channels.</summary>
+        public static void LoadDevices(string lines)
+        {
+            File.WriteAllText(deviceFile, lines);
+            Devices.All = Devices.Load(deviceFile);
+            // the adaptor scan runs once per process: repeat it in case it ran on a device file without CAN lines
+            typeof(PCANBus).GetProperty("adaptor_IsAvailable").SetValue(null, PCANBus.Get_Available_PCAN_USB_Interfaces());
         }
 
         public T Ui<T>(Func<T> f) => (T)Form.Invoke(f);

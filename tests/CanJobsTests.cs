@@ -17,8 +17,6 @@ namespace ZENRIVEX.Tests
     {
         protected readonly AppFixture app;
 
-        static readonly string deviceFile = Path.GetTempFileName();
-
         protected CanUi(AppFixture app)
         {
             this.app = app;
@@ -26,14 +24,8 @@ namespace ZENRIVEX.Tests
         }
 
         /// <summary>Each test starts on a fresh set of the default stand-in devices, CAN nodes included.</summary>
-        public static void FreshDevices()
-        {
-            File.WriteAllText(deviceFile, "RS232 COM1 9600 EM100-C 1\nRS485 COM2 115200 EM100-C 1\nRS485 COM2 115200 EM100-F 2\nRS485 COM2 115200 EM100-A 3\nRS232 COM3 115200 TR2-A 0\n"
+        public static void FreshDevices() => AppFixture.LoadDevices("RS232 COM1 9600 EM100-C 1\nRS485 COM2 115200 EM100-C 1\nRS485 COM2 115200 EM100-F 2\nRS485 COM2 115200 EM100-A 3\nRS232 COM3 115200 TR2-A 0\n"
                 + "CAN PCAN_USBBUS1 250 EM100-C 1\nCAN PCAN_USBBUS1 250 EM100-F 2\nCAN PCAN_USBBUS1 250 EM100-A 3\nCAN PCAN_USBBUS2 250 TR2-A 0\n");
-            Devices.All = Devices.Load(deviceFile);
-            // the adaptor scan runs once per process: repeat it in case it ran on a device file without CAN lines
-            typeof(PCANBus).GetProperty("adaptor_IsAvailable").SetValue(null, PCANBus.Get_Available_PCAN_USB_Interfaces());
-        }
 
         protected T C<T>(string name) => app.Get<T>(name);
         protected string Txt(string name) => app.Ui(() => C<Control>(name).Text);
@@ -45,6 +37,42 @@ namespace ZENRIVEX.Tests
         protected static double Number(string text) => double.TryParse(text, out double d) ? d : double.NaN;
         protected string Cell(int row, int col) => app.Ui(() => C<ListView>("lvConnections").Items[row].SubItems[col].Text);
         protected static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        protected string Terminal => app.Ui(() => string.Join("\n", C<ListBox>("lbCanOpenTerm").Items.Cast<object>()));
+
+        protected void SelectCommand(string text) => app.Ui(() =>
+        {
+            var lb = C<ListBox>("lbCanOpenCmds");
+            lb.SelectedIndex = Enumerable.Range(0, lb.Items.Count).First(i => lb.GetItemText(lb.Items[i]).Contains(text));
+        });
+
+        /// <summary>
+        /// Assigns the command to a CAN terminal shortcut in the dialog, then presses the shortcut with
+        /// line numbers, the command shown and logging to the file turned on.
+        /// </summary>
+        protected void PressAssignedShortcut(int slot, string command, string buttonText, string log)
+        {
+            app.Form.BeginInvoke((Action)(() => C<Button>("btnCanTermAssign").PerformClick()));
+            CanShortcutsForm dialog = null;
+            Assert.True(app.WaitFor(() => (dialog = Application.OpenForms.OfType<CanShortcutsForm>().FirstOrDefault()) != null));
+            app.Ui(() =>
+            {
+                ComboBox box = Field<ComboBox[]>(dialog, "cbShortcut")[slot - 1];
+                box.SelectedIndex = box.Items.Cast<BoxItem>().ToList().FindIndex(b => b.displayTxt.Contains(command));
+                dialog.AcceptButton.PerformClick();
+            });
+            Assert.True(app.WaitFor(() => C<Button>("btnCanTermShort" + slot).Text == buttonText), Txt("btnCanTermShort" + slot));
+
+            File.Delete(log);
+            app.Ui(() =>
+            {
+                C<CheckBox>("cbCanTermLineNums").Checked = true;
+                C<CheckBox>("cbCanTermShowCmd").Checked = true;
+                C<TextBox>("tbCanTermFileName").Text = log;
+                C<CheckBox>("cbCanTermLog").Checked = true;
+                C<Button>("btnCanTermShort" + slot).PerformClick();
+            });
+        }
 
         protected void Tab(string page) => app.Ui(() => { C<TabControl>("tabControl").Focus(); C<TabControl>("tabControl").SelectedTab = C<TabPage>(page); });
 
@@ -100,8 +128,12 @@ namespace ZENRIVEX.Tests
             Assert.Contains(C<TabPage>("tpCalibrationTR2"), app.Ui(() => C<TabControl>("tabControl").TabPages.Cast<TabPage>().ToList()));
         }
 
-        [Fact]
-        public void FindsEm100NodesAcrossBusesBitRatesAndNodes()
+        /// <summary>
+        /// Searches from Find Devices over the ticked adaptors (positions in the list of those
+        /// present) and bit rates (positions from 10 kbps), nodes 1 to lastNode, and waits until
+        /// the devices found may be used.
+        /// </summary>
+        FindDeviceForm Search(int[] buses, int[] speeds, int lastNode)
         {
             app.Ui(() => { Tab("tpConnections"); C<Button>("btnRemoveAll").PerformClick(); C<TabControl>("tabControlNewDevice").SelectedTab = C<TabPage>("tabPageDeviceEM100"); });
             app.Form.BeginInvoke((Action)(() => C<Button>("btnFindDevice").PerformClick()));
@@ -109,14 +141,19 @@ namespace ZENRIVEX.Tests
             Assert.True(app.WaitFor(() => (find = Application.OpenForms.OfType<FindDeviceForm>().FirstOrDefault()) != null));
             app.Ui(() =>
             {
-                Field<CheckedListBox>(find, "clbBuses").SetItemChecked(0, true);
-                Field<CheckedListBox>(find, "clbBuses").SetItemChecked(1, true);
-                Field<CheckedListBox>(find, "clbBusSpeeds").SetItemChecked(4, true);    // 250 kbps
-                Field<CheckedListBox>(find, "clbBusSpeeds").SetItemChecked(5, true);    // 500 kbps
-                Field<ComboBox>(find, "cbLastCanAddress").SelectedIndex = 3;             // nodes 1-4
+                foreach (int b in buses) Field<CheckedListBox>(find, "clbBuses").SetItemChecked(b, true);
+                foreach (int sp in speeds) Field<CheckedListBox>(find, "clbBusSpeeds").SetItemChecked(sp, true);
+                Field<ComboBox>(find, "cbLastCanAddress").SelectedIndex = lastNode - 1;
                 Field<Button>(find, "btnSearch").PerformClick();
             });
             Assert.True(app.WaitFor(() => Field<Button>(find, "btnClose").Enabled, 20000), app.Ui(() => Field<ToolStripStatusLabel>(find, "statusStripLabel").Text));
+            return find;
+        }
+
+        [Fact]
+        public void FindsEm100NodesAcrossBusesBitRatesAndNodes()
+        {
+            FindDeviceForm find = Search(new[] { 0, 1 }, new[] { 4, 5 }, 4);          // 250 and 500 kbps
             Assert.Equal(new[] { "EM100-C", "EM100-F", "EM100-A" }, app.Ui(() => find.lvFoundDevices.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
 
             app.Ui(() => Field<Button>(find, "btnClose").PerformClick());
@@ -128,22 +165,8 @@ namespace ZENRIVEX.Tests
         [Fact]
         public void UsesDevicesFoundOnAnAdaptorThatIsNotTheFirst()
         {
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, "CAN PCAN_USBBUS3 250 TR2-A 0\nCAN PCAN_USBBUS4 250 EM100-C 1\nCAN PCAN_USBBUS4 250 EM100-F 2\n");
-            Devices.All = Devices.Load(file);
-            typeof(PCANBus).GetProperty("adaptor_IsAvailable").SetValue(null, PCANBus.Get_Available_PCAN_USB_Interfaces());
-            app.Ui(() => { Tab("tpConnections"); C<Button>("btnRemoveAll").PerformClick(); C<TabControl>("tabControlNewDevice").SelectedTab = C<TabPage>("tabPageDeviceEM100"); });
-            app.Form.BeginInvoke((Action)(() => C<Button>("btnFindDevice").PerformClick()));
-            FindDeviceForm find = null;
-            Assert.True(app.WaitFor(() => (find = Application.OpenForms.OfType<FindDeviceForm>().FirstOrDefault()) != null));
-            app.Ui(() =>
-            {
-                Field<CheckedListBox>(find, "clbBuses").SetItemChecked(1, true);        // PCAN USB Bus 4
-                Field<CheckedListBox>(find, "clbBusSpeeds").SetItemChecked(4, true);    // 250 kbps
-                Field<ComboBox>(find, "cbLastCanAddress").SelectedIndex = 1;             // nodes 1-2
-                Field<Button>(find, "btnSearch").PerformClick();
-            });
-            Assert.True(app.WaitFor(() => Field<Button>(find, "btnClose").Enabled, 20000), app.Ui(() => Field<ToolStripStatusLabel>(find, "statusStripLabel").Text));
+            AppFixture.LoadDevices("CAN PCAN_USBBUS3 250 TR2-A 0\nCAN PCAN_USBBUS4 250 EM100-C 1\nCAN PCAN_USBBUS4 250 EM100-F 2\n");
+            FindDeviceForm find = Search(new[] { 1 }, new[] { 4 }, 2);               // PCAN USB Bus 4 at 250 kbps
 
             app.Ui(() => Field<Button>(find, "btnClose").PerformClick());
             Assert.True(app.WaitFor(() => C<ListView>("lvConnections").Items.Count == 2));
@@ -312,14 +335,6 @@ namespace ZENRIVEX.Tests
             Assert.Equal(sfq % 500 + 1, Em100(3).Get("SFQ"));
         }
 
-        string Terminal => app.Ui(() => string.Join("\n", C<ListBox>("lbCanOpenTerm").Items.Cast<object>()));
-
-        void SelectCommand(string text) => app.Ui(() =>
-        {
-            var lb = C<ListBox>("lbCanOpenCmds");
-            lb.SelectedIndex = Enumerable.Range(0, lb.Items.Count).First(i => lb.GetItemText(lb.Items[i]).Contains(text));
-        });
-
         [Fact]
         public void CanOpenTerminalReadsWritesAndSendsManualSdo()
         {
@@ -346,27 +361,8 @@ namespace ZENRIVEX.Tests
         {
             Connect(1);
             Tab("tpCanTerminal");
-            app.Form.BeginInvoke((Action)(() => C<Button>("btnCanTermAssign").PerformClick()));
-            CanShortcutsForm dialog = null;
-            Assert.True(app.WaitFor(() => (dialog = Application.OpenForms.OfType<CanShortcutsForm>().FirstOrDefault()) != null));
-            app.Ui(() =>
-            {
-                ComboBox eighth = Field<ComboBox[]>(dialog, "cbShortcut")[7];
-                eighth.SelectedIndex = eighth.Items.Cast<BoxItem>().ToList().FindIndex(b => b.displayTxt.Contains("(NR)"));
-                dialog.AcceptButton.PerformClick();
-            });
-            Assert.True(app.WaitFor(() => C<Button>("btnCanTermShort8").Text == "&8: No-Motion Range  (NR)"), Txt("btnCanTermShort8"));
-
             string log = Path.Combine(Path.GetTempPath(), "canjobs_em100_log.csv");
-            File.Delete(log);
-            app.Ui(() =>
-            {
-                C<CheckBox>("cbCanTermLineNums").Checked = true;
-                C<CheckBox>("cbCanTermShowCmd").Checked = true;
-                C<TextBox>("tbCanTermFileName").Text = log;
-                C<CheckBox>("cbCanTermLog").Checked = true;
-                C<Button>("btnCanTermShort8").PerformClick();
-            });
+            PressAssignedShortcut(8, "(NR)", "&8: No-Motion Range  (NR)", log);
             Assert.True(app.WaitFor(() => Terminal.Contains(": 581 43 00 21 0A")), Terminal);
             Assert.Matches(@"\d{5}: 601 40 00 21 0A", Terminal);
             app.Ui(() => C<CheckBox>("cbCanTermLog").Checked = false);
@@ -418,14 +414,6 @@ namespace ZENRIVEX.Tests
             Assert.Equal(((int)Tr2.Get("ZC")).ToString("N0"), Txt("tbZC_TR2"));
         }
 
-        string Terminal => app.Ui(() => string.Join("\n", C<ListBox>("lbCanOpenTerm").Items.Cast<object>()));
-
-        void SelectCommand(string text) => app.Ui(() =>
-        {
-            var lb = C<ListBox>("lbCanOpenCmds");
-            lb.SelectedIndex = Enumerable.Range(0, lb.Items.Count).First(i => lb.GetItemText(lb.Items[i]).Contains(text));
-        });
-
         void Write(string command, string data)
         {
             SelectCommand(command);
@@ -461,27 +449,8 @@ namespace ZENRIVEX.Tests
         {
             Connect(0);
             Tab("tpCanTerminal");
-            app.Form.BeginInvoke((Action)(() => C<Button>("btnCanTermAssign").PerformClick()));
-            CanShortcutsForm dialog = null;
-            Assert.True(app.WaitFor(() => (dialog = Application.OpenForms.OfType<CanShortcutsForm>().FirstOrDefault()) != null));
-            app.Ui(() =>
-            {
-                ComboBox first = Field<ComboBox[]>(dialog, "cbShortcut")[0];
-                first.SelectedIndex = first.Items.Cast<BoxItem>().ToList().FindIndex(b => b.displayTxt.Contains("GG - Get Gross"));
-                dialog.AcceptButton.PerformClick();
-            });
-            Assert.True(app.WaitFor(() => C<Button>("btnCanTermShort1").Text == "&1: GG - Get Gross Weight [0-3]"), Txt("btnCanTermShort1"));
-
             string log = Path.Combine(Path.GetTempPath(), "canjobs_tr2_log.csv");
-            File.Delete(log);
-            app.Ui(() =>
-            {
-                C<CheckBox>("cbCanTermLineNums").Checked = true;
-                C<CheckBox>("cbCanTermShowCmd").Checked = true;
-                C<TextBox>("tbCanTermFileName").Text = log;
-                C<CheckBox>("cbCanTermLog").Checked = true;
-                C<Button>("btnCanTermShort1").PerformClick();
-            });
+            PressAssignedShortcut(1, "GG - Get Gross", "&1: GG - Get Gross Weight [0-3]", log);
             Assert.True(app.WaitFor(() => Terminal.Contains(": 10000007 ") && !Terminal.EndsWith("RTR")), Terminal);
             Assert.Matches(@"\d{5}: 10000007 RTR", Terminal);
             app.Ui(() => C<CheckBox>("cbCanTermLog").Checked = false);

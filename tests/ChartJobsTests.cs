@@ -21,15 +21,12 @@ namespace ZENRIVEX.Tests
     {
         private readonly AppFixture app;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "chartjobs_" + Guid.NewGuid().ToString("N"));
-        private static readonly string deviceFile = Path.GetTempFileName();
 
         /// <summary>Each test has a main window of its own, since the chart keeps its settings for the session.</summary>
         public ChartJobsTests()
         {
-            File.WriteAllText(deviceFile, "RS232 COM1 9600 EM100-C 1\nRS232 COM3 115200 TR2-A 0\nRS232 COM4 115200 EM100-C 1\n"
+            AppFixture.LoadDevices("RS232 COM1 9600 EM100-C 1\nRS232 COM3 115200 TR2-A 0\nRS232 COM4 115200 EM100-C 1\n"
                 + "CAN PCAN_USBBUS1 250 EM100-C 1\nCAN PCAN_USBBUS1 250 EM100-F 2\nCAN PCAN_USBBUS1 250 EM100-A 3\n");
-            Devices.All = Devices.Load(deviceFile);
-            typeof(PCANBus).GetProperty("adaptor_IsAvailable").SetValue(null, PCANBus.Get_Available_PCAN_USB_Interfaces());
             Directory.CreateDirectory(dir);
             app = new AppFixture();
         }

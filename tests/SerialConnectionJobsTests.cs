@@ -19,15 +19,12 @@ namespace ZENRIVEX.Tests
     public class SerialConnectionJobsTests : IClassFixture<AppFixture>
     {
         private readonly AppFixture app;
-        private static readonly string deviceFile = Path.GetTempFileName();
 
         public SerialConnectionJobsTests(AppFixture app)
         {
             this.app = app;
             // each test starts on fresh default devices (other test classes load sets of their own)
-            File.WriteAllText(deviceFile, "RS232 COM1 9600 EM100-C 1\nRS485 COM2 115200 EM100-C 1\nRS485 COM2 115200 EM100-F 2\nRS485 COM2 115200 EM100-A 3\nRS232 COM3 115200 TR2-A 0\n"
-                + "CAN PCAN_USBBUS1 250 EM100-C 1\nCAN PCAN_USBBUS1 250 EM100-F 2\nCAN PCAN_USBBUS1 250 EM100-A 3\nCAN PCAN_USBBUS2 250 TR2-A 0\n");
-            Devices.All = Devices.Load(deviceFile);
+            CanUi.FreshDevices();
             Tab("tpConnections");
             Click("btnRemoveAll");
             app.Ui(() => app.Get<TabControl>("tabControlNewDevice").SelectedTab = app.Get<TabPage>("tabPageDeviceEM100"));
