@@ -559,10 +559,10 @@ namespace ZENRIVEX
             extractedMsgData = null;
             switch (i)
             {
-                // This case accepts only a 4-byte response (0x43) but returns only the low 2
-                // bytes, without the int cast used elsewhere.
+                // This case accepts a 2-byte response (0x4B) and returns its 2 bytes, without the
+                // int cast used elsewhere.
                 case MsgIndex.CANOPEN_HEARTBEAT_GET_SET:        //---------------------------------------------
-                    if (cobId != 0x580 + netAddress || specifier != 0x43 || index != 0x1017 || subIndex != 0x00)
+                    if (cobId != 0x580 + netAddress || specifier != 0x4B || index != 0x1017 || subIndex != 0x00)
                         return null;
                     return rxmsg.GetData(2);
 
@@ -624,12 +624,12 @@ namespace ZENRIVEX
                         return null;
                     return (int)rxmsg.GetData(4);
 
-                // The 2-byte value is expected as specifier 0x4B, but only 1 byte is taken from
+                // The 2-byte value is expected as specifier 0x4B, and both bytes are taken from
                 // it.
                 case MsgIndex.WT_GET_SET_WARMUP_TIME:        //---------------------------------------------
                     if (cobId != 0x580 + netAddress || specifier != 0x4B || index != 0x2100 || subIndex != 0x18)
                         return null;
-                    return (int)rxmsg.GetData(1);
+                    return (int)rxmsg.GetData(2);
 
                 case MsgIndex.PD1_GET_SET_PREFILL_MODE:        //---------------------------------------------
                     if (cobId != 0x580 + netAddress || specifier != 0x43 || index != 0x2200 || subIndex != 0x01)

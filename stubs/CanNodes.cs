@@ -73,7 +73,7 @@ namespace ZENRIVEX
         // Object dictionary: index, then subindex=mnemonic; '!' an execute (write only), '<' read
         // only, ':n' an object of n bytes (4 otherwise).
         static readonly Dictionary<int, string> objects = new[] {
-            "1017:00=HB", "1018:02=<FPN,03=<FFV", "2004:02=!CS,03=!WP,04=!SDD,05=!SS",
+            "1017:00=HB:2", "1018:02=<FPN,03=<FFV", "2004:02=!CS,03=!WP,04=!SDD,05=!SS",
             "2100:04=FL,06=IO,08=MT,09=FM,0A=NR,0B=NT,0C=OM,0E=SD,11=UR,12=ZT,17=SP,18=WT:2",
             "2200:" + string.Join(",", Enumerable.Range(1, 21).Select(n => $"{n:X2}=PD{n}")),
             "2300:01=AG,02=AZ,03=CE,04=CG,07=CM1,08=CI,0A=!CZ,0B=DP,0C=DS,0D=MR,0E=CM2,0F=CM3,10=ZI,11=ZR,12=TM,13=TN,14=ZN,15=<ZC,16=<GC,17=!IZ,18=AGI",

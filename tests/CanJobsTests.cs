@@ -248,10 +248,11 @@ namespace ZENRIVEX.Tests
         public void CalibrationReadsWritesAndCalibratesSpanAndZero()
         {
             Connect(1);
+            Assert.True(Em100(1).Set("WT", "300"));      // a two-byte object, past one byte
             Tab("tpCalibration");
             Assert.True(WaitStatus("Calibration values successfully read."));
             int zr = (int)Em100(1).Get("ZR"), tac = (int)Em100(1).Get("CE");
-            Assert.Equal(zr.ToString(), Txt("tbZR"));
+            Assert.Equal(new[] { zr.ToString(), "300" }, new[] { Txt("tbZR"), Txt("udWT") });
 
             app.Ui(() => { C<TextBox>("tbZR").Text = (zr + 1).ToString(); C<TextBox>("tbAZ").Text = "3000"; C<CheckBox>("cbSaveToNVM").Checked = true; });
             app.Ui(() => C<Button>("btnSendCals").PerformClick());
