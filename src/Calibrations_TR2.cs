@@ -619,6 +619,7 @@ namespace ZENRIVEX
                 case CalibrationState.POLL_GS_ADC_SAMPLE:
                 case CalibrationState.POLL_GG_GROSS_WEIGHT:
                 case CalibrationState.POLL_IS_STATUS:
+                case CalibrationState.POLL_CURRENT_XYZ:
                     break;
 
                 default:
@@ -1160,9 +1161,14 @@ namespace ZENRIVEX
                         if (device.IsWriteAck(MsgIndex.PW_CAL_MODE_PASSWORD_632111, resp))
                         {
                             device.CancelTimeoutTimer();
-                            // Int32.Parse throws if the calibration-weight text is not an integer.
+                            // The calibration-weight text must be an integer.
                             // The text is used here without going through the validated value.
-                            val = Int32.Parse(owner.tbCW_TR2.Text);
+                            if (!Int32.TryParse(owner.tbCW_TR2.Text, out val))
+                            {
+                                owner.StatusStripFail("Invalid calibration weight!");
+                                StartPollingWeight();
+                                break;
+                            }
                             device.SendMessage(MsgIndex.CW_GET_SET_CAL_WEIGHT, val, CallBackIndex.NONE,
                                                 device.EstimateResponseTime(), 1);
                             calState = CalibrationState.CAL_GAIN_WEIGHT;

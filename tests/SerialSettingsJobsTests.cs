@@ -219,6 +219,10 @@ namespace ZENRIVEX.Tests
         {
             OpenTr2Cal();
             app.Ui(() => app.Form.cbEnableCalibrationTR2.Checked = true);
+            // A weight that is not a whole number is refused, and the weight is polled again.
+            Set("tbCW_TR2", "5000.5");
+            Click("btnCalGainTR2");
+            WaitStatus("Invalid calibration weight!");
             Set("tbCW_TR2", "5000");
             Click("btnCalGainTR2");
             WaitStatus("Gain / span calibration successful.");
