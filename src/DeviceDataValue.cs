@@ -133,9 +133,9 @@ namespace ZENRIVEX {
 						} else if (displayComponent as ComboBox != null) {
 							ComboBox combo = (displayComponent as ComboBox);
 							// An index outside the combo's item list is rejected, leaving the
-							// selection as it was and returning false. A negative value is not
-							// caught here.
-							if (deviceValue < combo.Items.Count) {
+							// selection as it was and returning false. An index of -1 clears
+							// the selection.
+							if (deviceValue >= -1 && deviceValue < combo.Items.Count) {
 								combo.SelectedIndex = deviceValue;
 							} else {
 								retBool = false;
