@@ -477,12 +477,14 @@ namespace ZENRIVEX
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // The serial group box is disabled only while a search runs or CAN is selected, so
-            // this check decides whether Exit disposes the form straight away.
+            // this check, together with SearchInProgress, decides whether Exit disposes the form
+            // straight away.
             if (gbSerialDevices.Enabled == false)
             {
                 this.DialogResult = DialogResult.Cancel;
                     //..terminate the search, leaving 'Cancel' button until all current operations completed ...
-                this.Dispose();
+                if (SearchInProgress == false)
+                    this.Dispose();
             }
         }
         //----------------------------------------

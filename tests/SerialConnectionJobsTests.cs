@@ -102,24 +102,34 @@ namespace ZENRIVEX.Tests
         [Fact]
         public void FindDevices_SearchesPortsSpeedsAndAddresses_AndUsesTheBusDevices()
         {
-            app.Form.BeginInvoke((Action)(() => app.Get<Button>("btnFindDevice").PerformClick()));
-            Assert.True(app.WaitFor(() => Application.OpenForms.OfType<FindDeviceForm>().Any()));
-            FindDeviceForm find = app.Ui(() => Application.OpenForms.OfType<FindDeviceForm>().First());
+            FindDeviceForm find = null;
             T F<T>(string name) => (T)typeof(FindDeviceForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(find);
             string FindStatus() => app.Ui(() => F<ToolStripStatusLabel>("statusStripLabel").Text);
-
-            app.Ui(() =>
+            void Search()
             {
-                CheckedListBox ports = F<CheckedListBox>("clbPorts"), speeds = F<CheckedListBox>("clbPortSpeeds");
-                ports.SetItemChecked(ports.Items.IndexOf("COM1"), true);
-                ports.SetItemChecked(ports.Items.IndexOf("COM2"), true);
-                speeds.SetItemChecked(speeds.Items.IndexOf("9600 bps"), true);
-                speeds.SetItemChecked(speeds.Items.IndexOf("115200 bps"), true);
-                F<RadioButton>("rbBUS").Checked = true;
-                F<ComboBox>("cbFirstAddress").SelectedIndex = 1;
-                F<ComboBox>("cbLastAddress").SelectedIndex = 3;
-                F<Button>("btnSearch").PerformClick();
-            });
+                app.Form.BeginInvoke((Action)(() => app.Get<Button>("btnFindDevice").PerformClick()));
+                Assert.True(app.WaitFor(() => (find = Application.OpenForms.OfType<FindDeviceForm>().FirstOrDefault()) != null));
+                app.Ui(() =>
+                {
+                    CheckedListBox ports = F<CheckedListBox>("clbPorts"), speeds = F<CheckedListBox>("clbPortSpeeds");
+                    ports.SetItemChecked(ports.Items.IndexOf("COM1"), true);
+                    ports.SetItemChecked(ports.Items.IndexOf("COM2"), true);
+                    speeds.SetItemChecked(speeds.Items.IndexOf("9600 bps"), true);
+                    speeds.SetItemChecked(speeds.Items.IndexOf("115200 bps"), true);
+                    F<RadioButton>("rbBUS").Checked = true;
+                    F<ComboBox>("cbFirstAddress").SelectedIndex = 1;
+                    F<ComboBox>("cbLastAddress").SelectedIndex = 3;
+                    F<Button>("btnSearch").PerformClick();
+                });
+            }
+
+            // Exit during a search closes the window once the attempt under way has returned.
+            Search();
+            app.Ui(() => F<Button>("btnCancel").PerformClick());
+            Assert.True(app.WaitFor(() => !Application.OpenForms.OfType<FindDeviceForm>().Any()));
+            Assert.Equal(0, Rows());
+
+            Search();
             if (!app.WaitFor(() => FindStatus().StartsWith("Device search complete"), 30000))
             {
                 app.Ui(() => F<Button>("btnCancel").PerformClick());
