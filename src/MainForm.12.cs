@@ -516,9 +516,17 @@ namespace ZENRIVEX
 				// Read the file
                 txbReadFrom.Text = file_pathname;
                 txbFileNameRead.Text = file_pathname;
-                // ReadAllText is not inside a try block, so an unreadable file raises from this
-                // handler.
-                txbScriptText.Text = File.ReadAllText(file_pathname);
+                // An unreadable file is reported and the handler returns without parsing.
+                try
+                {
+                    txbScriptText.Text = File.ReadAllText(file_pathname);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Error Reading CSV file");
+                    StatusStripFail("Error reading CSV file");
+                    return;
+                }
 
 				// null means the script is parsed for reading only. It is not being composed for a
 				// device.
