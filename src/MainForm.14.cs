@@ -499,10 +499,10 @@ namespace ZENRIVEX
                                             param_descriptor PD = new param_descriptor(save_restore_group.ECAL, "AG", typeof(string), MsgIndex.AG_GET_SET_ABS_GAIN_MVV_INC);
                                             PD.param2_value_set(Eag_cat);
                                             // The combined entry is added straight to the write
-                                            // list. Unlike kept table entries, it does not set
-                                            // write_cal, so on its own it does not cause the CS
-                                            // save to be appended.
+                                            // list. Like kept table entries, it sets write_cal, so
+                                            // the CS save is appended when saving is ticked.
                                             write_param_list.Add(PD);
+                                            write_cal = true;
                                         }
                                     }
                                     else add_param = true;
