@@ -615,7 +615,7 @@ namespace ZENRIVEX {
 		
 
 		/// <summary>
-		/// Runs on a System.Timers thread, not the UI thread. Throttled to one pass per
+		/// Runs on the UI thread via the timer's SynchronizingObject. Throttled to one pass per
 		/// scroll_interval_time: if elapsed time has not reached scroll_target_time, nothing is
 		/// drawn and the trigger check is skipped.
 		/// </summary>
