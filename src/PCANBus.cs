@@ -397,6 +397,13 @@ namespace ZENRIVEX
             sendmsg.DATA = txmsg.data;
         
 
+            // Drop any late reply or signal left from an earlier request before sending.
+            lock (rxMessageBuffer)
+            {
+                rxMessageBuffer.Clear();
+                RxMsgAvailable.Reset();
+            }
+
             // Send the request normally.
             bool retVal = false;
 
@@ -415,9 +422,8 @@ namespace ZENRIVEX
 
             if (retVal)         // request sent successfully
             {
-                // The event is auto-reset, so a Set left over from an earlier late reply can wake
-                // this wait immediately. In that case the first buffered message may be the stale
-                // one.
+                // The event and buffer are cleared before sending, so a Set left over from an
+                // earlier late reply does not wake this wait.
                 if (RxMsgAvailable.WaitOne(msgTimeoutMs))       // wait for a received message time out
                 {
                     // received something. Check for a message in the rxMessageBuffer
@@ -516,8 +522,8 @@ namespace ZENRIVEX
                 // The 20 ms wait bounds how long the loop takes to notice INTERFACE_CLOSED.
                 if (MsgRxEvent.WaitOne(20))
                 {
-                    // The queue is drained until the driver reports it empty, because one event
-                    // signal can cover several frames.
+                    // The queue is drained until the driver reports it empty or an error, because
+                    // one event signal can cover several frames.
                     do
                     {
                         // We have received something 
@@ -568,7 +574,7 @@ namespace ZENRIVEX
                         } 
                         // Else, no data so return
 
-                    } while (!stsResult.HasFlag(TPCANStatus.PCAN_ERROR_QRCVEMPTY) && !stsResult.HasFlag(TPCANStatus.PCAN_ERROR_ILLOPERATION));
+                    } while (stsResult == TPCANStatus.PCAN_ERROR_OK && connectionState != ConnectionState.INTERFACE_CLOSED);
 
                     // Buffered replies are handled once per drained batch rather than once per
                     // frame, and this runs on the read thread.
