@@ -218,6 +218,7 @@ namespace ZENRIVEX
                 {
                     FlushMessageBuffer();
                     serialPort.DiscardInBuffer();
+                    RxMsgAvailable.Reset();
                     serialPort.Write(txmsg);
                     success = true;
                 }
@@ -274,14 +275,17 @@ namespace ZENRIVEX
                         // The timer is stopped before the handlers run, so a reply and a timeout
                         // are not both reported for the same request.
                         timeoutTimer.Enabled = false;
-                        conn.AddMessage(completeMsg);
-                        conn.Execute_rxMessageHandler();
+                        if (conn != null)
+                        {
+                            conn.AddMessage(completeMsg);
+                            conn.Execute_rxMessageHandler();
+                        }
                     }
                     else
                     {
                         rxMsg = completeMsg;
-                        // This is an AutoResetEvent, so a reply that arrives after a timed-out
-                        // wait can still satisfy the next blocking wait.
+                        // This is an AutoResetEvent, and it is reset before each blocking request,
+                        // so a reply that arrives after a timed-out wait does not satisfy the next one.
                         RxMsgAvailable.Set();
                     }
                 }
