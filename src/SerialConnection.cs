@@ -87,10 +87,10 @@ namespace ZENRIVEX
         private string rxMsg;
 
         /// <summary>
-        /// This field is static, so every SerialConnection instance shares one wake-up event.
+        /// Each SerialConnection instance has its own wake-up event.
         /// Auto-reset means each Set releases exactly one WaitOne.
         /// </summary>
-        private static AutoResetEvent RxMsgAvailable = new AutoResetEvent(false);
+        private AutoResetEvent RxMsgAvailable = new AutoResetEvent(false);
 
         public override ConnectionPhysical GetConnectionPhysical()
         {
@@ -271,9 +271,9 @@ namespace ZENRIVEX
             rxdata = "";
             connectionInteraction = ConnectionInteraction.BLOCKING;
 
-            // When the bus is open the request goes through SerialBus, not the local port. A zero
+            // A bus connection, which owns no port, sends the request through SerialBus. A zero
             // timeout is replaced by an estimate based on baud rate and duplex.
-            if (SerialBus.IsOpen)
+            if (serialPort == null)
             {
                 if (timeoutMs == 0)
                 {
@@ -293,6 +293,7 @@ namespace ZENRIVEX
                     // can't satisfy this wait. Any earlier partial line in rxMsgInProgress is
                     // dropped here as well.
                     FlushMessageBuffer();
+                    RxMsgAvailable.Reset();
 
                     try
                     {

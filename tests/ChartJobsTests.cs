@@ -13,7 +13,8 @@ namespace ZENRIVEX.Tests
 {
     /// <summary>
     /// The Real-Time Chart tab driven through the main window on the stand-in devices: EM100-Cs on
-    /// COM1 (9600) and COM4 (115200), a TR2 on COM3 and EM100-C/F/A CANopen nodes 1-3 on PCAN_USBBUS1.
+    /// COM1 (9600) and COM4 (115200), one at address 1 of an RS485 bus on COM2 (115200), a TR2 on COM3 and
+    /// EM100-C/F/A CANopen nodes 1-3 on PCAN_USBBUS1.
     /// The load never changes, so an EM100 reads 150.0 gross (ADC 350000 +-40, 0.7 mV/V), a TR2 about 1500.
     /// </summary>
     [Collection("ui")]
@@ -25,7 +26,7 @@ namespace ZENRIVEX.Tests
         /// <summary>Each test has a main window of its own, since the chart keeps its settings for the session.</summary>
         public ChartJobsTests()
         {
-            AppFixture.LoadDevices("RS232 COM1 9600 EM100-C 1\nRS232 COM3 115200 TR2-A 0\nRS232 COM4 115200 EM100-C 1\n"
+            AppFixture.LoadDevices("RS232 COM1 9600 EM100-C 1\nRS485 COM2 115200 EM100-C 1\nRS232 COM3 115200 TR2-A 0\nRS232 COM4 115200 EM100-C 1\n"
                 + "CAN PCAN_USBBUS1 250 EM100-C 1\nCAN PCAN_USBBUS1 250 EM100-F 2\nCAN PCAN_USBBUS1 250 EM100-A 3\n");
             Directory.CreateDirectory(dir);
             app = new AppFixture();
@@ -57,7 +58,7 @@ namespace ZENRIVEX.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(b, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Adds connections from the Connections tab: "COM1"/"COM4" (EM100), "COM3" (TR2), or a CANopen node number.</summary>
+        /// <summary>Adds connections from the Connections tab: "COM1"/"COM4" (EM100), "COM2" (EM100 on the bus), "COM3" (TR2), or a CANopen node number.</summary>
         void Connect(params object[] devices)
         {
             foreach (object dev in devices)
@@ -77,7 +78,7 @@ namespace ZENRIVEX.Tests
                     }
                     else if (!tr2)
                     {
-                        C<ComboBox>("cbPhysicalConnection").SelectedIndex = 0;
+                        C<ComboBox>("cbPhysicalConnection").SelectedIndex = "COM2".Equals(dev) ? 1 : 0;
                         C<ComboBox>("cbSpeed").SelectedIndex = C<ComboBox>("cbSpeed").FindString("COM1".Equals(dev) ? "9600" : "115200");
                         C<ComboBox>("cbAddress").SelectedIndex = 1;
                     }
@@ -119,7 +120,10 @@ namespace ZENRIVEX.Tests
         public void OpeningTheTab_StreamsEachConnection_InTheChosenMode_ChannelsOnAndOff()
         {
             Devices.On("COM1").First().Execute("ST");       // tared: net 0.0, gross 150.0
-            OpenChart("COM1", "COM4");
+            Connect("COM1", "COM4", "COM2");
+            // the page is offered while an RS232 device is selected, and the bus device is charted too
+            Set(() => C<ListView>("lvConnections").Items[0].Selected = true);
+            Tab("tpRealTimeChart");
             Assert.True(app.WaitFor(() => Txt("tbCh1Reading") == "150.0" && Txt("tbCh2Reading") == "150.0"), Txt("tbCh1Reading"));
             Assert.StartsWith("Ch1 - COM1 AD1", Txt("gbCh1ChartSetup"));
 
@@ -138,7 +142,8 @@ namespace ZENRIVEX.Tests
             Assert.True(app.WaitFor(() => Num(C<TextBox>("tbCh2SPS").Text) > 5, 3000));
 
             Tab("tpConnections");
-            Assert.All(new[] { "COM1", "COM4" }.Select(port => Devices.On(port).First()), d => Assert.Null(typeof(Device).GetField("Streaming", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d)));
+            // each device is told to stop on its own port, the RS232 ones too while the bus is open
+            Assert.All(new[] { "COM1", "COM4", "COM2" }.Select(port => Devices.On(port).First()), d => Assert.Null(typeof(Device).GetField("Streaming", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d)));
         }
 
         [Fact]
