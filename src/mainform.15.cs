@@ -179,6 +179,9 @@ namespace ZENRIVEX
                                                 param_descriptor it1 = new param_descriptor( save_restore_group.USER_DATA, "UD", typeof( System.String ), MsgIndex.UD_GET_SET_USER_DATA );
                                                 it1.param2_value = UD_CAN_str;
                                                 num_params++;
+                                                if (num_params == 1) {
+                                                    write_param_list.Add( new param_descriptor( save_restore_group.PASSWORD, "PW_Enabled", typeof( System.String ), MsgIndex.PW_CAL_MODE_PASSWORD_632111 ) );
+                                                }
                                                 write_param_list.Add( it1 );
                                                 break;
 
