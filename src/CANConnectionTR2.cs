@@ -599,7 +599,7 @@ namespace ZENRIVEX
                 if (MsgRxEvent.WaitOne(20, false))
                 {
                     // Drains every queued frame per signal, since one signal can cover several
-                    // frames. It stops on an empty queue or an illegal-operation status.
+                    // frames. It stops on an empty queue or any other error status.
                     do
                     {
                         TPCANMsg rtr;
@@ -610,7 +610,7 @@ namespace ZENRIVEX
                             // Locked because the buffer is read from other threads.
                             lock (rxMessageBuffer) { rxMessageBuffer.Add(rmsg); }
                         }
-                    } while ((!rstatus.HasFlag(TPCANStatus.PCAN_ERROR_QRCVEMPTY)) && (!rstatus.HasFlag(TPCANStatus.PCAN_ERROR_ILLOPERATION)));
+                    } while (rstatus == TPCANStatus.PCAN_ERROR_OK && connectionState != ConnectionState.INTERFACE_CLOSED);
                     if (rxMessageBuffer.Count > 0)
                     {
                         // The handler runs on this reader thread, not the UI thread.
