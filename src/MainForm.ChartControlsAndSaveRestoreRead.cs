@@ -411,7 +411,7 @@ namespace ZENRIVEX
 		}
 			
 		/// <summary>
-		/// This is a System.Timers handler, so it runs on a thread-pool thread, not the UI thread.
+		/// The timer's SynchronizingObject is this form, so this handler runs on the UI thread.
 		/// </summary>
 		private void Tmr_Chart_Weight_SPS_Readings_Elapsed(object sender, ElapsedEventArgs e)
 		{

@@ -13,9 +13,8 @@ namespace ZENRIVEX
     {
         private LightningChartUltimate chart;
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread rather than the UI thread, so
-        /// its handler has to marshal back (Invoke or BeginInvoke) before it touches the chart or
-        /// any control on this form.
+        /// Its SynchronizingObject is this form (set in tpRealTimeChart_Enter), so Elapsed is raised
+        /// on the UI thread and its handler can touch the chart and the controls of this form.
         /// </summary>
         private System.Timers.Timer Tmr_Chart_Sampling;
         /// <summary>
@@ -866,9 +865,8 @@ namespace ZENRIVEX
         /// </summary>
         private xaxis_timebase lastXaxisTimeBase;
         /// <summary>
-        /// This is also a System.Timers.Timer, so the same rule applies: its Elapsed handler runs
-        /// off the UI thread and must marshal before it writes to controls such as the SPS text
-        /// boxes.
+        /// This is also a System.Timers.Timer on this form, so its Elapsed handler runs on the UI
+        /// thread too and writes to controls such as the SPS text boxes directly.
         /// </summary>
         private System.Timers.Timer Tmr_Chart_Weight_SPS_Readings;
         /// <summary>
