@@ -729,12 +729,12 @@ namespace ZENRIVEX {
 
 				i++;
 				// See that we dont't exceed maximum amount of channels
-				if (i >= 4)
+				if (i >= (int)ChannelNum.MAX_CHANNELS)
 					break;
 			}
 
 			// Open more channels (not specified by connections)
-			for (int n = i; n < 4; n++)
+			for (int n = i; n < (int)ChannelNum.MAX_CHANNELS; n++)
 			{
 				// Remaining slots get a channel with no connection, so chart_channels never holds
 				// null after this runs.

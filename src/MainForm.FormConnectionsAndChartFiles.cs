@@ -32,7 +32,7 @@ namespace ZENRIVEX
         private Stopwatch SW_Chart_Sampling = new Stopwatch();
 
         // real_time_chart
-        private chart_channel[] chart_channels = new chart_channel[4];
+        private chart_channel[] chart_channels = new chart_channel[(int)ChannelNum.MAX_CHANNELS];
 
         /// <summary>
         /// The 100 ms timeout leaves room for ten messages at the fastest rate: 1 / 600 SPS is
@@ -356,7 +356,7 @@ namespace ZENRIVEX
             bool retVal = false;    // problem writing points to file
 
             int cnt;
-            int[] pCountArray = new int[4];
+            int[] pCountArray = new int[(int)ChannelNum.MAX_CHANNELS];
             int channelIndex = 0;
             int pCount = 0;
 
