@@ -954,13 +954,12 @@ namespace ZENRIVEX
                         return null;
                     return (int)rxmsg.GetData(4);
 
-                // The firmware version read through this index must come back as a 2-byte response
-                // (0x4B). FFV_GET_FENSAREN_FW_VERSION reads the same object but expects a 4-byte
-                // response, so for a given device only one of the two decodes succeeds.
+                // The revision number (1018:03) is a u32, answered in 4 bytes (0x43), as
+                // FFV_GET_FENSAREN_FW_VERSION reads the same object.
                 case MsgIndex.GET_FW_VERSION:               //---------------------------------------------
-                    if (cobId != 0x580 + netAddress || specifier != 0x4B || index != 0x1018 || subIndex != 0x03)
+                    if (cobId != 0x580 + netAddress || specifier != 0x43 || index != 0x1018 || subIndex != 0x03)
                         return null;
-                    return (int)rxmsg.GetData(2);
+                    return (int)rxmsg.GetData(4);
 
                 case MsgIndex.SYNC_GET_SET_SYNC_MODE:
                     if (cobId != 0x580 + netAddress || specifier != 0x4F || index != 0x2B00 || subIndex != 0x01)

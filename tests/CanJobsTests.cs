@@ -480,6 +480,7 @@ namespace ZENRIVEX.Tests
             // an upload answer is taken only with the size its object has, from this node, for this object
             Assert.Equal(-5, node2.ExtractMessageData(MsgIndex.NR_GET_SET_NO_MOTION_RANGE, Reply(2, 0x43, 0x2100, 0x0A, -5)));
             Assert.Equal(7, node2.ExtractMessageData(MsgIndex.SFQ_GET_SET_MASTER_SYNC_FREQ, Reply(2, 0x4B, 0x2B00, 0x02, 7)));
+            Assert.Equal(0x10005, node2.ExtractMessageData(MsgIndex.GET_FW_VERSION, Reply(2, 0x43, 0x1018, 0x03, 0x10005)));
             Assert.Equal(1, node2.ExtractMessageData(MsgIndex.A0_GET_SET_SETPOINT_ALLOCATION, Reply(2, 0x4F, 0x2800, 0x01, 1)));
             Assert.Equal(150.5f, node2.ExtractMessageData(MsgIndex.GG_GET_GROSS_WEIGHT, Reply(2, 0x43, 0x2900, 0x01, BitConverter.ToInt32(BitConverter.GetBytes(150.5f), 0))));
             Assert.Null(node2.ExtractMessageData(MsgIndex.SFQ_GET_SET_MASTER_SYNC_FREQ, Reply(2, 0x43, 0x2B00, 0x02, 7)));
