@@ -204,7 +204,7 @@ namespace ZENRIVEX
                                             if (++num_params == 1) {
                                                 write_param_list.Add(new param_descriptor(save_restore_group.PASSWORD, "PW_Enabled", typeof(System.String), MsgIndex.PW_CAL_MODE_PASSWORD_632111));
                                             }
-                                            param_descriptor it1 = new param_descriptor(save_restore_group.USER_DATA, "UD_1", typeof(System.String), MsgIndex.UD_GET_SET_USER_DATA);
+                                            param_descriptor it1 = new param_descriptor(save_restore_group.USER_DATA, "UD_1", typeof(System.String), MsgIndex.UD_GET_SET_USER_DATA1);
                                             // For example, a 20 character string gives UD_1 =
                                             // characters 0-7, UD_2 = 8-15 and UD_3 = 16-19, with
                                             // no UD_4. An empty string adds nothing.
