@@ -269,19 +269,29 @@ namespace ZENRIVEX
             // Max 4 channels
             // n points however different channels may have more than, less than, or exactly the same number
 
-            bool saveOK;
+            bool saveOK = false;
             string pathname = Chart_Save_Pathname();
 
             // The streamed and sampled writers differ in layout: streamed writes an X,Y pair per
             // channel padded to the longest series, sampled writes one time column and stops at
             // the shortest series.
-            if (chart_channel.chart_samplerate_type == chart_channel.ChartSampleRateType.Streamed)
+            try
             {
-                saveOK = Chart_Save_Streamed_Points_To_File(pathname);
+                if (chart_channel.chart_samplerate_type == chart_channel.ChartSampleRateType.Streamed)
+                {
+                    saveOK = Chart_Save_Streamed_Points_To_File(pathname);
+                }
+                else
+                {
+                    saveOK = Chart_Save_Sampled_Points_To_File(pathname);
+                }
             }
-            else
+            catch (IOException)
             {
-                saveOK = Chart_Save_Sampled_Points_To_File(pathname);
+                // A locked file, or one that may not be written, leaves saveOK false for the status below.
+            }
+            catch (UnauthorizedAccessException)
+            {
             }
 
             if (saveOK)
@@ -378,8 +388,7 @@ namespace ZENRIVEX
             }
 
             // StreamWriter without an append flag truncates an existing file. If it throws (for
-            // example a bad path or a locked file), the exception leaves this method and retVal is
-            // never returned as false.
+            // example a locked file), Chart_Save_Points_To_File catches it and shows the problem.
             using (StreamWriter outputFile = new StreamWriter(path))
             {
                 // Create saved file's header
@@ -479,8 +488,8 @@ namespace ZENRIVEX
                     {
                         pCount = cnt;
                     }
-                    channelIndex++;
                 }
+                channelIndex++;
             }
 
             using (StreamWriter outputFile = new StreamWriter(path))
@@ -519,8 +528,8 @@ namespace ZENRIVEX
                             line += Y.ToString() + tbChartFileSeperatorChar.Text;
 
                         }
-                        // The same index rule as the streamed writer applies here: the index goes
-                        // up for every slot, while the counting loop only counts open channels.
+                        // As in the counting loop above and in the streamed writer, the index goes
+                        // up for every slot.
                         channelIndex++;
                     }
                     outputFile.WriteLine(line);

@@ -344,6 +344,11 @@ namespace ZENRIVEX.Tests
             ch1 = Points(0); ch2 = Points(1);
             Assert.Equal(Enumerable.Range(0, Math.Max(ch1.Length, ch2.Length)).Select(i => Row(ch1, ch2, i, ";")), File.ReadAllLines(Path.Combine(dir, "run.csv")));
             Assert.Equal(2, Directory.GetFiles(dir).Length);
+
+            // a file that another program holds open is not written, and the status says so
+            using (new FileStream(Path.Combine(dir, "run.csv"), FileMode.Open, FileAccess.Read, FileShare.None))
+                Click("btChartSaveReadingsToFile");
+            Assert.Equal("Problem saving file", Txt("tbChartSaveFileStatus"));
         }
 
         [Fact]
